@@ -1,0 +1,7 @@
+namespace Briveren.Cab3.Core
+{
+    public class Enums
+    {
+
+    }
+}

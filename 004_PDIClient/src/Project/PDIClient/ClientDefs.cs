@@ -1,0 +1,8 @@
+namespace Briveren.Cab3.Pdi.Client
+{
+    public class ClientDefs
+    {
+
+    }
+
+}

@@ -1,0 +1,1140 @@
+using System;
+using Briveren.Cab3.Core;
+using Briveren.Cab3.Pdi.Models;
+
+namespace Briveren.Cab3.Pdi.Core.CommandHelpers;
+
+public class TxCommand
+{
+    public static PdiBytes PingCmd
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("PingCmd");
+            pdiBytes.Add(0x29);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetAllConfigCmd
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetAllConfigCmd");
+            pdiBytes.Add(0x01);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x03);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes ReadBaseRecordCmd
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("ReadBaseRecordCmd");
+            pdiBytes.Add(0x23);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x02);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetBaseType
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetBaseType");
+            pdiBytes.Add(0x26);
+            pdiBytes.Add(0x01);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x04);
+            pdiBytes.Add(0x28);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x02);
+            pdiBytes.Add(0x05);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes EraseBase3Database
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("EraseBase3Database");
+            pdiBytes.Add(0xC5);
+            pdiBytes.Add(0x55);
+            pdiBytes.Add(0x10);
+            return pdiBytes;
+        }
+    }
+    
+    public static PdiBytes GetWiFiFirmware
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetWiFiFirmware");
+            pdiBytes.Add(0x34);
+            pdiBytes.Add(0x81);
+            pdiBytes.Add(0x01);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetWiFiStatus
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetWiFiStatus");
+            pdiBytes.Add(0x34);
+            pdiBytes.Add(0x81);
+            pdiBytes.Add(0x02);
+            return pdiBytes;
+        }
+    }
+    
+    public static PdiBytes GetWiFiConfig
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetWiFiConfig");
+            pdiBytes.Add(0x34);
+            pdiBytes.Add(0x81);
+            pdiBytes.Add(0x03);
+            return pdiBytes;
+        }
+    }
+    
+    public static PdiBytes WiFiClearErrors
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("WiFiClearErrors");
+            pdiBytes.Add(0x35);
+            pdiBytes.Add(0x81);
+            pdiBytes.Add(0x05);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes WiFiUnlock(string code)
+    {
+        var pdiBytes = new PdiBytes("WiFiUnlock");
+        pdiBytes.Add(0x35);
+        pdiBytes.Add(0x81);
+        pdiBytes.Add(0x13);
+        pdiBytes.Add((byte)code[0]);
+        pdiBytes.Add((byte)code[1]);
+        pdiBytes.Add((byte)code[2]);
+        pdiBytes.Add((byte)code[3]);
+        return pdiBytes;
+    }
+    
+    public static PdiBytes GetEraseDatabaseToModule
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetEraseDatabaseToModule");
+            pdiBytes.Add(0xC5);
+            pdiBytes.Add(0x55);
+            pdiBytes.Add(0x10);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetBackupDatabaseToModule
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetBackupDatabaseToModule");
+            pdiBytes.Add(0xC5);
+            pdiBytes.Add(0x55);
+            pdiBytes.Add(0x11);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetRestoreDatabaseToModule
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetRestoreDatabaseToModule");
+            pdiBytes.Add(0xC5);
+            pdiBytes.Add(0x55);
+            pdiBytes.Add(0x12);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetModuleHeader
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetModuleHeader");
+            pdiBytes.Add(0xC0);
+            pdiBytes.Add(0x00);
+            pdiBytes.Add(0x10);
+            return pdiBytes;
+        }
+    }
+
+    public static PdiBytes GetModuleRecord(byte index)
+    {
+        var pdiBytes = new PdiBytes("GetModuleRecord");
+        pdiBytes.Add(0xC0);
+        pdiBytes.Add(index);
+        pdiBytes.Add(0x11);
+        return pdiBytes;
+    }
+
+    public static PdiBytes GetModuleRecordData(int index)
+    {
+        var pdiBytes = new PdiBytes("GetModuleRecordData");
+        pdiBytes.Add(0xC0);
+        pdiBytes.Add((byte)index);
+        pdiBytes.Add(0x12);
+        return pdiBytes;
+    }
+    
+    public static PdiBytes GetModuleTransferIn(byte index, int idAddress)
+    {
+        var pdiBytes = new PdiBytes("GetModuleTransferIn");
+        pdiBytes.Add(0xC1);
+        pdiBytes.Add(index);
+        pdiBytes.Add(0x13);
+        pdiBytes.Add((byte)idAddress);
+        return pdiBytes;
+    }
+    
+    public static PdiBytes GetIsRunningBootloaderCode
+    {
+        get
+        {
+            var pdiBytes = new PdiBytes("GetIsRunningBootloaderCode");
+            pdiBytes.Add(0xE0);
+            pdiBytes.Add(0x08);
+            pdiBytes.Add(0x00);
+            return pdiBytes;
+        }
+    }
+    
+    public static PdiBytes GetFirmwareFlashStart(byte size0, byte size1, byte size2)
+    {
+        var pdiBytes = new PdiBytes("GetFirmwareFlashStart");
+        pdiBytes.Add(0xE0);
+        pdiBytes.Add(0xF1);
+        pdiBytes.Add(size0);
+        pdiBytes.Add(size1);
+        pdiBytes.Add(size2);
+        pdiBytes.Add(0x00);
+        return pdiBytes;
+    }
+    
+    public static PdiBytes GetRestartBase3()
+    {
+        var pdiBytes = new PdiBytes("GetRestartBase3");
+        pdiBytes.Add(0xE0);
+        pdiBytes.Add(0xAA);
+        pdiBytes.Add((byte)'B');
+        pdiBytes.Add((byte)'A');
+        pdiBytes.Add((byte)'S');
+        pdiBytes.Add((byte)'E');
+        pdiBytes.Add((byte)'3');
+        pdiBytes.Add((byte)'R');
+        pdiBytes.Add((byte)'S');
+        pdiBytes.Add((byte)'T');
+        return pdiBytes;
+    }
+    
+    public static PdiBytes Numeric_0_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(16, address, type, engineControlType, "CMD_NUMERIC_0");
+
+    public static PdiBytes Numeric_1_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(17, address, type, engineControlType, "CMD_NUMERIC_1");
+
+    public static PdiBytes Numeric_2_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(18, address, type, engineControlType, "CMD_NUMERIC_2");
+
+    public static PdiBytes Numeric_3_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(19, address, type, engineControlType, "CMD_NUMERIC_3");
+
+    public static PdiBytes Numeric_4_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(20, address, type, engineControlType, "CMD_NUMERIC_4");
+
+    public static PdiBytes Numeric_5_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(21, address, type, engineControlType, "CMD_NUMERIC_5");
+
+    public static PdiBytes Numeric_6_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(22, address, type, engineControlType, "CMD_NUMERIC_6");
+
+    public static PdiBytes Numeric_7_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(23, address, type, engineControlType, "CMD_NUMERIC_7");
+
+    public static PdiBytes Numeric_8_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(24, address, type, engineControlType, "CMD_NUMERIC_8");
+
+    public static PdiBytes Numeric_9_Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(25, address, type, engineControlType, "CMD_NUMERIC_9");
+
+    public static PdiBytes TouchscreenTopLeft_Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(60, address, type, engineControlType, "CMD_NUMERIC_9");
+
+    public static PdiBytes TouchscreenTopRight_Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(62, address, type, engineControlType, "CMD_NUMERIC_9");
+
+    public static PdiBytes TouchscreenBottomLeft_Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(61, address, type, engineControlType, "CMD_NUMERIC_9");
+
+    public static PdiBytes TouchscreenBottomRight_Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(63, address, type, engineControlType, "CMD_NUMERIC_9");
+
+    public static PdiBytes BellToggleCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(285, address, type, engineControlType, "CMD_BELL_TOGGLE");
+
+    public static PdiBytes BellOnCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            return BellToggleCommand(address, type, engineControlType);
+        }
+
+        return GetControlCommand(501, address, type, engineControlType, "CMD_BELL_ON");
+    }
+
+    public static PdiBytes BellOffCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            return BellToggleCommand(address, type, engineControlType);
+        }
+
+        return GetControlCommand(500, address, type, engineControlType, "CMD_BELL_OFF");
+    }
+
+    public static PdiBytes BellSingleShotCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            return BellToggleCommand(address, type, engineControlType);
+        }
+
+        return GetControlCommand(499, address, type, engineControlType, "CMD_BELL_SINGLE_SHOT");
+    }
+
+    public static PdiBytes Aux1Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(265, address, type, engineControlType, "CMD_AUX_1");
+
+    public static PdiBytes Aux2Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(269, address, type, engineControlType, "CMD_AUX_2");
+
+    public static PdiBytes Aux3Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(315, address, type, engineControlType, "CMD_AUX_3");
+
+    public static PdiBytes FrontCouplerCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(261, address, type, engineControlType, "CMD_FRONT_COUPLER");
+
+    public static PdiBytes RearCouplerCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(262, address, type, engineControlType, "CMD_REAR_COUPLER");
+
+    public static PdiBytes
+        ForwardDirectionCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            return ToggleDirectionCommand(address, type, engineControlType);
+        }
+
+        return GetControlCommand(256, address, type, engineControlType, "CMD_FORWARD_DIRECTION");
+    }
+
+    public static PdiBytes
+        ReverseDirectionCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            return ToggleDirectionCommand(address, type, engineControlType);
+        }
+
+        return GetControlCommand(259, address, type, engineControlType, "CMD_REVERSE_DIRECTION");
+    }
+
+    public static PdiBytes
+        ToggleDirectionCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(1, address, type, engineControlType, "CMD_TOGGLEDIR");
+
+    public static PdiBytes
+        CrewTalkCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(274, address, type, engineControlType, "CMD_CREW_TALK");
+
+    public static PdiBytes
+        TowerTalkCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(279, address, type, engineControlType, "CMD_TOWER_TALK");
+
+    public static PdiBytes EmergencyStopCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(277, address, type, engineControlType, "CMD_EMERGENCY_STOP");
+
+    public static PdiBytes RailSoundShutdownCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(277, address, type, engineControlType, "CMD_RAIL_SOUND_SHUTDOWN");
+
+    public static PdiBytes MasterPlusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(281, address, type, engineControlType, "CMD_ARROW_UP");
+
+    public static PdiBytes MasterMinusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(280, address, type, engineControlType, "CMD_ARROW_UP");
+
+    public static PdiBytes UpArrowCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(275, address, type, engineControlType, "CMD_ARROW_UP");
+
+    public static PdiBytes DownArrowCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(278, address, type, engineControlType, "CMD_ARROW_DOWN");
+
+    public static PdiBytes MainVolumeUpCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(273, address, type, engineControlType, "CMD_MAIN_VOLUME_UP");
+
+    public static PdiBytes MainVolumeDownCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand(276, address, type, engineControlType, "CMD_MAIN_VOLUME_DOWN");
+
+    public static PdiBytes BrakeCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(7, address, type, engineControlType, "CMD_BRAKE");
+
+    public static PdiBytes BoostLevelCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int level)
+    {
+        var pdi = new PdiBytes();
+        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+        GetLegacyCommand(ref pdi, 232 + level, address, type);
+        return pdi;
+    }
+
+    public static PdiBytes BrakeLevelCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int level)
+    {
+        var pdi = new PdiBytes();
+        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+        GetLegacyCommand(ref pdi, 224 + level, address, type);
+        return pdi;
+    }
+
+    public static PdiBytes RpmRunLevelCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int level)
+    {
+        var pdi = new PdiBytes();
+        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+        GetLegacyCommand(ref pdi, 416 + level, address, type);
+        return pdi;
+    }
+
+    public static PdiBytes BoostCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(4, address, type, engineControlType, "CMD_BOOST");
+
+    public static PdiBytes SetEngineCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(43, address, type, engineControlType, "CMD_SET_ENGINE");
+
+    public static PdiBytes RpmPlusCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int rpmLevel) =>
+        GetControlCommand(416 + rpmLevel, address, type, engineControlType, "CMD_RUN_LVL");
+
+    public static PdiBytes RpmMinusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(418, address, type, engineControlType, "CMD_RPM_MINUS");
+
+    public static PdiBytes VolumeUpCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(273, address, type, engineControlType, "CMD_VOLUME_UP");
+
+    public static PdiBytes VolumeDownCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(276, address, type, engineControlType, "CMD_VOLUME_DOWN");
+
+    public static PdiBytes BlowdownCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            return GetControlCommand(506, address, type, engineControlType, "CMD_BLOWDOWN");
+        }
+
+        return Numeric_6_Command(address, type, engineControlType);
+    }
+
+    public static PdiBytes WaterInjectCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            return GetControlCommand(424, address, type, engineControlType, "CMD_WATER_INJECT");
+        }
+
+        return Numeric_3_Command(address, type, engineControlType);
+    }
+
+    public static PdiBytes
+        ArrowUpCommand(int address, int command, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(command, address, type, engineControlType, "SW Arrows");
+
+    public static PdiBytes FireCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(31, address, type, engineControlType, "RTE Fire");
+
+    public static PdiBytes RollCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(502, address, type, engineControlType, "CMD_BRAKE_SND");
+
+    public static PdiBytes EngineLaborCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int labor) =>
+        GetControlCommand(448 + labor, address, type, engineControlType, "CMD_EFX_Command");
+
+    public static PdiBytes BlendVolumeUpCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType)
+    {
+        var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
+        var pdi_2 = GetControlPlainCommand(273, address, type, engineControlType);
+        var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_UP");
+        return pdi;
+    }
+
+    public static PdiBytes BlendVolumeDownCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType)
+    {
+        var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
+        var pdi_2 = GetControlPlainCommand(276, address, type, engineControlType);
+        var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_DOWN");
+        return pdi;
+    }
+
+    public static PdiBytes[] Request4DigitDataFromEngineDirectCommand(int address, LegacyEquipment type, EngineControlType engineControlType, byte command)
+    {
+        int checksumByte = 0;
+        var pdi1 = GetControlBasicCommand(0x2C, 248, 1, 80, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi2 = GetControlBasicCommand(0x2C, 251, 0, command, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        checksumByte = (255 - (pdi1[2] + pdi1[3] + pdi2[2] + pdi2[3])) & 255;
+        var pdi3 = GetControlBasicCommand(0x2C, 251, 0, (byte)checksumByte, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi4 = GetControlBasicCommand(0x2C, 254, 255, 128, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        return CombinePdiBytesToArray(pdi1, pdi2, pdi3, pdi4);
+    }
+    
+    private static PdiBytes CombinePdiBytes(PdiBytes pdi1, PdiBytes pdi2, string desc)
+    {
+        var pdi = new PdiBytes();
+        pdi = pdi1;
+        pdi.Description = desc;
+        foreach (var b in pdi2)
+        {
+            pdi.Add(b);
+        }
+
+        return pdi;
+    }
+    
+    private static PdiBytes[] CombinePdiBytesToArray(PdiBytes pdi1, PdiBytes pdi2, PdiBytes pdi3, PdiBytes pdi4)
+    {
+        return [pdi1, pdi2, pdi3, pdi4];
+    }
+    
+    public static PdiBytes ResetCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
+        GetControlCommand(272, address, type, engineControlType, "CMD_RESET");
+
+    public static PdiBytes SpeedCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int speed)
+    {
+        int max = 199;
+        int newSpeed = speed;
+        if (newSpeed > max)
+        {
+            newSpeed = max;
+        }
+
+        return GetControlSpeedCommand(newSpeed, address, type, engineControlType,
+            "CMD_SPEED_MIN" + $" Speed: {speed}");
+    }
+
+    public static PdiBytes RelativeSpeedCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType, int speed)
+    {
+        int max = 5;
+        if (speed > max)
+        {
+            speed = max;
+        }
+
+        if (speed < -max)
+        {
+            speed = -max;
+        }
+
+        return GetControlRelativeSpeedCommand(69 + speed, address, type, engineControlType,
+            "CMD_RELSPDMASK" + $" Speed: {speed}");
+    }
+
+    public static PdiBytes StopImmediateCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand1(251, address, type, engineControlType, "CMD_STOP_IMMEDIATE");
+
+    public static PdiBytes TrainBrakeLevelCommand(int address, LegacyEquipment type,
+        EngineControlType engineControlType, int level) =>
+        GetControlSpeedCommand(240 + level, address, type, engineControlType, "CMD_TRAIN_BRAKE_LEVEL" + $" Level: {level}");
+
+    public static PdiBytes StartupSequence1Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand1(507, address, type, engineControlType, "CMD_STARTUP1");
+
+    public static PdiBytes StartupSequence2Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand1(508, address, type, engineControlType, "CMD_STARTUP2");
+
+    public static PdiBytes ShutdownSequence1Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand1(509, address, type, engineControlType, "CMD_SHUTDOWN1");
+
+    public static PdiBytes ShutdownSequence2Command(int address, LegacyEquipment type,
+        EngineControlType engineControlType) =>
+        GetControlCommand1(510, address, type, engineControlType, "CMD_SHUTDOWN2");
+
+    public static PdiBytes HornCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int value)
+    {
+        int cmd = 0x000;
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            cmd = 28;
+        }
+        else if (engineControlType == EngineControlType.LEGACY)
+        {
+            cmd = 480 + value;
+            if (cmd > 495)
+            {
+                cmd = 495;
+            }
+        }
+
+        return GetControlCommand(cmd, address, type, engineControlType, "CMD_HORN_MIN");
+    }
+
+    public static PdiBytes BellCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int value)
+    {
+        int cmd = 0x000;
+        string desc = "";
+        if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
+        {
+            cmd = 29;
+            desc = "CMD_BELL";
+        }
+        else if (engineControlType == EngineControlType.LEGACY)
+        {
+            cmd = 434 + value - 1;
+            if (cmd > 437)
+            {
+                cmd = 437;
+            }
+            Console.WriteLine($"[AppStop] Value: {value} BellValue: {cmd:X4}");
+            desc = "CMD_BELL_MIN_LEG";
+        }
+        
+        return GetControlCommand(cmd, address, type, engineControlType, desc);
+    }
+    public static PdiBytes SystemHaltCommand()
+    {
+        var pdi = new PdiBytes{Description = "System Halt"};
+        pdi.Add(0x27);
+        pdi.Add(0xFE);
+        pdi.Add(0xFF);
+        pdi.Add(0xFF);
+        return pdi;
+    }
+
+    public static PdiBytes LaborCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
+        int labor) =>
+        GetControlCommand(192 | labor, address, type, engineControlType, $"Set Labor to {labor}");
+
+    public static PdiBytes MomentumLowCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            return GetMomentumCommand(0, address, type, engineControlType, "Set Momentum 0");
+        }
+
+        return GetMomentumTmccCommand(40, address, type, engineControlType, "Set Momentum Low");
+    }
+
+    public static PdiBytes MomentumMediumCommand(int fine, int address, LegacyEquipment type,
+        EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            return GetMomentumCommand(fine, address, type, engineControlType, $"Set Momentum {fine}");
+        }
+
+        return GetMomentumTmccCommand(41, address, type, engineControlType, "Set Momentum Medium");
+    }
+
+    public static PdiBytes MomentumHighCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
+    {
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            return GetMomentumCommand(127, address, type, engineControlType, "Set Momentum 127");
+        }
+
+        return GetMomentumTmccCommand(42, address, type, engineControlType, "Set Momentum High");
+    }
+
+    public static PdiBytes GetControlCommand(int command, int address, LegacyEquipment type,
+        EngineControlType engineControlType, string desc = "No Desc")
+    {
+        var cmd = new PdiBytes();
+        var cmd1 = new PdiBytes();
+        cmd.Description = desc;
+        if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
+        {
+            var s = address.ToString("D4");
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd1.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            if (engineControlType == EngineControlType.LEGACY)
+            {
+                GetLegacyCommand(ref cmd, command, address, type);
+                GetLegacyCommand(ref cmd1, command, address, type);
+                cmd[2] = (byte)(cmd[2] | 1);
+                cmd1[2] = (byte)(cmd1[2] | (command >> 8) & 1);
+            }
+            else if (engineControlType == EngineControlType.TMCC_LEGACY ||
+                     engineControlType == EngineControlType.TMCC)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+            else if ((int)engineControlType == 255)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+        }
+        else if (type == LegacyEquipment.Conventional)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetTMCCCommand(ref cmd, command, address, type);
+            cmd[2] = (byte)(cmd[2] | 128);
+        }
+        else if (type == LegacyEquipment.Switch)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetSwCommand(ref cmd, command, address);
+        }
+        else if (type == LegacyEquipment.Rte)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetRteCommand(ref cmd, address);
+        }
+
+        else
+        {
+            return null;
+        }
+
+        return cmd;
+    }
+
+    private static void GetLegacyCommand(ref PdiBytes cmd, int command, int address, LegacyEquipment type)
+    {
+        var isFullAddress = address >= 100;
+        var s = address.ToString("D4");
+        if (isFullAddress)
+        {
+            address = 0;
+        }
+
+        var cmdType = (byte)(type == LegacyEquipment.Diesel ? 0xF8 : 0xF9);
+        cmd.Add(cmdType);
+
+        var engineAddress = (byte)address;
+        engineAddress = (byte)((engineAddress << 1) & 0xFE);
+        var engineCommand = (byte)command;
+
+        if (command > 255)
+        {
+            engineAddress |= 0x01;
+            engineCommand = (byte)(command & 0xFF);
+        }
+
+        cmd.Add(engineAddress);
+        cmd.Add(engineCommand);
+
+        if (isFullAddress)
+        {
+            foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+            {
+                cmd.Add(b);
+            }
+        }
+    }
+
+    public static PdiBytes GetControlCommand1(int command, int address, LegacyEquipment type, EngineControlType engineControlType,
+        string desc = "No Desc")
+    {
+        var cmd = new PdiBytes();
+        var cmd1 = new PdiBytes();
+        cmd.Description = desc;
+        if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
+        {
+            var s = address.ToString("D4");
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd1.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            if (engineControlType == EngineControlType.LEGACY)
+            {
+                GetLegacyCommand1(ref cmd, command, address, type);
+                GetLegacyCommand1(ref cmd1, command, address, type);
+            }
+            else if (engineControlType == EngineControlType.TMCC_LEGACY ||
+                     engineControlType == EngineControlType.TMCC)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+            else if ((int)engineControlType == 255)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+        }
+        else if (type == LegacyEquipment.Conventional)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetTMCCCommand(ref cmd, command, address, type);
+            cmd[2] = (byte)(cmd[2] | 128);
+        }
+        else if (type == LegacyEquipment.Switch)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetSwCommand(ref cmd, command, address);
+        }
+        else if (type == LegacyEquipment.Rte)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetRteCommand(ref cmd, address);
+        }
+
+        else
+        {
+            return null;
+        }
+
+        return cmd;
+    }
+
+    private static void GetLegacyCommand1(ref PdiBytes cmd, int command, int address, LegacyEquipment type)
+    {
+        var isFullAddress = address >= 100;
+        var s = address.ToString("D4");
+        if (isFullAddress)
+        {
+            address = 0;
+        }
+
+        var cmdType = (byte)(type == LegacyEquipment.Diesel ? 0xF8 : 0xF9);
+        cmd.Add(cmdType);
+
+        var engineAddress = (byte)address;
+        engineAddress = (byte)((engineAddress << 1) & 0xFE);
+        var engineCommand = (byte)(command & 0xFF);
+
+        if ((command & 256) == 256)
+        {
+            engineAddress |= 0x01;
+        }
+
+        cmd.Add(engineAddress);
+        cmd.Add(engineCommand);
+
+        if (isFullAddress)
+        {
+            foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+            {
+                cmd.Add(b);
+            }
+        }
+    }
+
+    private static void GetTMCCCommand11(ref PdiBytes cmd, int command, int address)
+    {
+        var isFullAddress = address >= 100;
+        var s = address.ToString("D4");
+        if (isFullAddress)
+        {
+            address = 0;
+        }
+
+        cmd.Add(0xFE);
+
+        var engineAddress = (byte)address;
+        engineAddress = (byte)((engineAddress >> 1) & 0x3F);
+
+        var engineCommand = (byte)((address << 7) & 0x80);
+        engineCommand |= (byte)(command & 0x7F);
+
+        cmd.Add(engineAddress);
+        cmd.Add(engineCommand);
+
+        if (isFullAddress)
+        {
+            foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+            {
+                cmd.Add(b);
+            }
+        }
+    }
+
+    private static void GetTMCCCommand(ref PdiBytes cmd, int command, int address, LegacyEquipment type)
+    {
+        if (type == LegacyEquipment.Bpc2)
+        {
+            var isFullAddress = address >= 100;
+            var s = address.ToString("D4");
+            if (isFullAddress)
+            {
+                address = 0;
+            }
+
+            cmd.Add(0xFE);
+            int cmdType;
+            if (type == LegacyEquipment.Diesel)
+            {
+                cmdType = 0x00;
+            }
+            else
+            {
+                cmdType = type == LegacyEquipment.Bpc2 ? (0xC0 | 0x08) : 0xC8;
+            }
+
+            var engineAddress = (byte)(cmdType | (address >> 1 & 0x3F));
+
+            var engineCommand = (byte)((address << 7) & 0x80);
+            engineCommand |= (byte)(command & 0x7F);
+
+            cmd.Add(engineAddress);
+            cmd.Add(engineCommand);
+
+            if (isFullAddress)
+            {
+                foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+                {
+                    cmd.Add(b);
+                }
+            }
+        }
+        else
+        {
+            var isFullAddress = address >= 100;
+            var s = address.ToString("D4");
+            if (isFullAddress)
+            {
+                address = 0;
+            }
+
+            cmd.Add(0xFE);
+            var engineAddress = (byte)address;
+            engineAddress = (byte)((engineAddress >> 1) & 0x3F);
+
+            var engineCommand = (byte)((address << 7) & 0x80);
+            engineCommand |= (byte)(command & 0x7F);
+
+            cmd.Add(engineAddress);
+            cmd.Add(engineCommand);
+
+            if (isFullAddress)
+            {
+                foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+                {
+                    cmd.Add(b);
+                }
+            }
+        }
+    }
+
+    private static void GetSwCommand(ref PdiBytes cmd, int command, int address)
+    {
+        cmd.Add(0xFE);
+        var deviceAddress = (byte)address;
+        deviceAddress = (byte)(0x40 | ((deviceAddress >> 1) & 0x3F));
+        var deviceCommand = (byte)(command | (address << 7) & 0x80);
+        cmd.Add(deviceAddress);
+        cmd.Add(deviceCommand);
+    }
+
+    private static void GetRteCommand(ref PdiBytes cmd, int address)
+    {
+        if (address < 10)
+        {
+            cmd.Add(0xFE);
+            var deviceAddress = (byte)address;
+            deviceAddress = (byte)(0xD0 | ((deviceAddress >> 1) & 0x0F));
+            var deviceCommand = (byte)(0x1F | (address << 7) & 0x80);
+            cmd.Add(deviceAddress);
+            cmd.Add(deviceCommand);
+        }
+        else
+        {
+            cmd.Add(0xFA);
+            var deviceAddress = (byte)address;
+            deviceAddress = (byte)((deviceAddress << 1) & 0xFE);
+            var deviceCommand = (byte)(0xFD);
+            cmd.Add(deviceAddress);
+            cmd.Add(deviceCommand);
+        }
+    }
+
+    private static PdiBytes GetControlPlainCommand(int command, int address, LegacyEquipment type,
+        EngineControlType engineControlType)
+    {
+        var cmd = new PdiBytes();
+        if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2 ||
+            type == LegacyEquipment.Conventional)
+        {
+            var s = address.ToString("D4");
+            if (engineControlType == EngineControlType.LEGACY)
+            {
+                GetLegacyCommand(ref cmd, command, address, type);
+            }
+            else if (engineControlType == EngineControlType.TMCC_LEGACY ||
+                     engineControlType == EngineControlType.TMCC)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+            else if ((int)engineControlType == 255)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+        }
+        else
+        {
+            return null;
+        }
+
+        return cmd;
+    }
+
+    private static PdiBytes GetControlBasicCommand(byte c0, byte c1, byte c2, byte c3, int address, string desc = "")
+    {
+        var cmd = new PdiBytes();
+        cmd.Description = desc;
+        var s = address.ToString("D4");
+        cmd.Add(c0);
+        cmd.Add(c1);
+        cmd.Add(c2);
+        cmd.Add(c3);
+        foreach (var b in System.Text.Encoding.ASCII.GetBytes(s))
+        {
+            cmd.Add(b);
+        }
+
+        return cmd;
+    }
+
+    private static PdiBytes GetControlSpeedCommand(int command, int address, LegacyEquipment type,
+        EngineControlType engineControlType, string desc = "")
+    {
+        var cmd = new PdiBytes();
+        cmd.Description = desc;
+        if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
+        {
+            var s = address.ToString("D4");
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            if (engineControlType == EngineControlType.LEGACY)
+            {
+                GetLegacyCommand(ref cmd, command, address, type);
+            }
+            else if (engineControlType == EngineControlType.TMCC_LEGACY ||
+                     engineControlType == EngineControlType.TMCC)
+            {
+                command = (byte)(command | 96);
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+            else if ((int)engineControlType == 255)
+            {
+                command = (byte)(command | 96);
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+        }
+        else if (type == LegacyEquipment.Conventional)
+        {
+            var s = address.ToString("D4");
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetTMCCCommand(ref cmd, command, address, type);
+            cmd[2] = (byte)(cmd[2] | 128);
+        }
+
+        return cmd;
+    }
+
+    private static PdiBytes GetControlRelativeSpeedCommand(int command, int address, LegacyEquipment type,
+        EngineControlType engineControlType, string desc = "")
+    {
+        var cmd = new PdiBytes();
+        cmd.Description = desc;
+        if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
+        {
+            var s = address.ToString("D4");
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            if (engineControlType == EngineControlType.LEGACY)
+            {
+                GetLegacyCommand(ref cmd, command, address, type);
+            }
+            else if (engineControlType == EngineControlType.TMCC_LEGACY ||
+                     engineControlType == EngineControlType.TMCC)
+            {
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+            else if ((int)engineControlType == 255)
+            {
+                command = (byte)(command | 0x45);
+                GetTMCCCommand(ref cmd, command, address, type);
+            }
+        }
+        else if (type == LegacyEquipment.Conventional)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetTMCCCommand(ref cmd, command, address, type);
+            cmd[2] = (byte)(cmd[2] | 128);
+        }
+        else
+        {
+            return null;
+        }
+
+        return cmd;
+    }
+
+    private static PdiBytes GetMomentumCommand(int fine, int address, LegacyEquipment type,
+        EngineControlType engineControlType, string desc)
+    {
+        var s = address.ToString("D4");
+        var momentum = MomentumHelper.GetMomentumFromFineAdjust(fine);
+        var cmd = new PdiBytes();
+        cmd.Description = desc;
+        momentum = 0xC8 | momentum;
+
+        if (engineControlType == EngineControlType.LEGACY)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetLegacyCommand(ref cmd, momentum, address, type);
+        }
+
+        return cmd;
+    }
+
+    private static PdiBytes GetMomentumTmccCommand(int cmdMomentum, int address, LegacyEquipment type,
+        EngineControlType engineControlType, string desc)
+    {
+        var s = address.ToString("D4");
+        var cmd = new PdiBytes();
+        cmd.Description = desc;
+        var momentum = cmdMomentum;
+
+        if (engineControlType == EngineControlType.TMCC_LEGACY ||
+            engineControlType == EngineControlType.TMCC)
+        {
+            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            GetTMCCCommand(ref cmd, momentum, address, type);
+        }
+
+        return cmd;
+    }
+}

@@ -1,0 +1,11 @@
+namespace Briveren.Cab3.Pdi.Models
+{
+    public enum PdiConnectionStatus
+    {
+        NoError,
+        CantConnect,
+        CommandFailed,
+        PartialSuccess
+    }
+
+}

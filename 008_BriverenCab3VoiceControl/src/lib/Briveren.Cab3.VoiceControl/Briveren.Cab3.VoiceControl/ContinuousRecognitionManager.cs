@@ -1,0 +1,9 @@
+namespace Briveren.Cab3.VoiceControl
+{
+    public class ContinuousRecognitionManager
+    {
+        public void StartRecognizing()
+        {
+        }
+    }
+}
