@@ -5,7 +5,9 @@ namespace Briveren.Cab3.Pdi.Models
         NoError,
         CantConnect,
         CommandFailed,
-        PartialSuccess
+        PartialSuccess,
+        None,
+        Error
     }
 
 }

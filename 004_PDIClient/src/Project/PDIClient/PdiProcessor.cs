@@ -1,12 +1,8 @@
 using Briveren.Cab3.Pdi.Core;
 using Briveren.Cab3.Pdi.Core.CommandHelpers;
 using Briveren.Cab3.Pdi.Core.CommandHelpersWiFi;
-using Briveren.Cab3.Pdi.Core.Parsing;
+using Briveren.Cab3.Pdi.Core.Pdi;
 using Briveren.Cab3.Pdi.Models;
-using Briveren.Cab3.Pdi.Models.CommandGroups;
-using Briveren.Cab3.Pdi.Models.CommandGroups.Base;
-using Briveren.Cab3.Pdi.Models.CommandGroups.RailSounds;
-using Briveren.Cab3.Pdi.Models.CommandGroups.TrainSounds;
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -64,17 +60,17 @@ namespace Briveren.Cab3.Pdi.Client
             }
 
             tx_checksum = 0;
-            tx_data.Add(Const.PDI_SOP);
+            tx_data.Add(Packet.PDI_SOP);
             for (int i = 0; i < n; i++)
             {
                 b = cmd[i];
                 switch (b)
                 {
-                    case Const.PDI_EOP:
-                    case Const.PDI_BSESC:
-                    case Const.PDI_SOP:
-                        tx_checksum += Const.PDI_BSESC;
-                        tx_data.Add(Const.PDI_BSESC);
+                    case Packet.PDI_EOP:
+                    case Packet.PDI_STF:
+                    case Packet.PDI_SOP:
+                        tx_checksum += Packet.PDI_STF;
+                        tx_data.Add(Packet.PDI_STF);
                         break;
                     default:
                         break;
@@ -86,11 +82,11 @@ namespace Briveren.Cab3.Pdi.Client
             b = (byte)(0 - tx_checksum);
             switch (b)
             {
-                case Const.PDI_EOP:
-                case Const.PDI_BSESC:
-                case Const.PDI_SOP:
-                    tx_checksum += Const.PDI_BSESC;
-                    tx_data.Add(Const.PDI_BSESC);
+                case Packet.PDI_EOP:
+                case Packet.PDI_STF:
+                case Packet.PDI_SOP:
+                    tx_checksum += Packet.PDI_STF;
+                    tx_data.Add(Packet.PDI_STF);
                     b = (byte)(0 - tx_checksum);
                     break;
                 default:
@@ -98,7 +94,7 @@ namespace Briveren.Cab3.Pdi.Client
             }
 
             tx_data.Add(b);
-            tx_data.Add(Const.PDI_EOP);
+            tx_data.Add(Packet.PDI_EOP);
 
             string tString = "";
             if (stream.CanWrite == true)
@@ -149,20 +145,20 @@ namespace Briveren.Cab3.Pdi.Client
             switch (rx_pstate)
             {
                 case Rx_State.PSTATE_SEARCH_SOP:
-                    if (c == Const.PDI_SOP)
+                    if (c == Packet.PDI_SOP)
                     {
                         rx_index = 0;
                         rx_chksum = 0;
                         rx_data.Clear();
 
-                        rx_data.Add(Const.PDI_SOP);
+                        rx_data.Add(Packet.PDI_SOP);
                         rx_pstate = Rx_State.PSTATE_SEARCH_EOP;
                     }
-                    else if (c == Const.PDI_BSESC)
+                    else if (c == Packet.PDI_STF)
                     {
                         rx_pstate = Rx_State.PSTATE_BYTESTUFF_IGNORE;
                     }
-                    else if (c == Const.PDI_EOP)
+                    else if (c == Packet.PDI_EOP)
                     {
                         DebugWriteLine("Error eop");
                         ++Error_EOP;
@@ -181,9 +177,9 @@ namespace Briveren.Cab3.Pdi.Client
                     rx_pstate = Rx_State.PSTATE_SEARCH_EOP;
                     break;
                 case Rx_State.PSTATE_SEARCH_EOP:
-                    if (c == Const.PDI_EOP)
+                    if (c == Packet.PDI_EOP)
                     {
-                        rx_data.Add(Const.PDI_EOP);
+                        rx_data.Add(Packet.PDI_EOP);
 
                         if (rx_chksum == 0)
                         {
@@ -198,7 +194,7 @@ namespace Briveren.Cab3.Pdi.Client
                     else
                     {
                         rx_chksum = (byte)((rx_chksum + c) % 256);
-                        if (c == Const.PDI_BSESC)
+                        if (c == Packet.PDI_STF)
                         {
                             rx_pstate = Rx_State.PSTATE_BYTESTUFF_SAVE;
                         }

@@ -1,0 +1,10 @@
+// Stand-in for Mono.Android (Xamarin.Android's runtime), which is not served: only the member that 001's generated Resource class calls.
+namespace Android.Runtime
+{
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues()
+        {
+        }
+    }
+}

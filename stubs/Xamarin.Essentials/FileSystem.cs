@@ -1,0 +1,10 @@
+// Stand-in for Xamarin.Essentials, which is not served: only FileSystem.AppDataDirectory, which 003's local database uses.
+using System;
+
+namespace Xamarin.Essentials
+{
+    public static class FileSystem
+    {
+        public static string AppDataDirectory => Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
+    }
+}
