@@ -260,7 +260,7 @@ namespace Briveren.Cab3.Pdi.Client
                     client.Close();
                     client.Dispose();
 
-                    OnConnectDisconnect.Invoke(false);
+                    OnConnectDisconnect?.Invoke(false);
                 }
             }
         }
@@ -394,7 +394,7 @@ namespace Briveren.Cab3.Pdi.Client
 
         public void Dispose()
         {
-
+            CleanUp();
         }
     }
 }

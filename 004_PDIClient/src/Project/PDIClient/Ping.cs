@@ -14,7 +14,7 @@ namespace Briveren.Cab3.Pdi.Client
             try
             {
                 var cancelTask = Task.Delay(TimeSpan.FromSeconds(TMCCNetworkDef.PdiConnectTimeoutTest));
-                var connectTask = tcpClient.ConnectAsync(TMCCNetworkDef.IpAddress, TMCCNetworkDef.IpPort);
+                var connectTask = tcpClient.ConnectAsync(hostUri, portNumber);
                 await await Task.WhenAny(connectTask, cancelTask);
                 if (cancelTask.IsCompleted)
                 {
