@@ -129,7 +129,9 @@ namespace Briveren.Cab3.Database
             catch (Exception)
             {
             }
-            return await GetImageRecordDbByPmidAsync(rec.EngPmId, rec.LegacyEquipment);
+            return rec.EngPmId > 0
+                ? await GetImageRecordDbByPmidAsync(rec.EngPmId, rec.LegacyEquipment)
+                : await GetImageRecordDbByTmccIdAsync(rec.TmccId, rec.LegacyEquipment);
         }
 
         public async Task<int> DeleteImageRecordDbAsync(ImageRecordDb rec)
