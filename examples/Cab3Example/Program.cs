@@ -28,6 +28,7 @@ Console.WriteLine($"Connected to {address}");
 
 await client.SendCommandAsync(TxCommand.BellOnCommand(engineId, LegacyEquipment.Diesel, EngineControlType.LEGACY));
 await client.SendCommandAsync(TxCommand.SpeedCommand(engineId, LegacyEquipment.Diesel, EngineControlType.LEGACY, 50));
+await Task.Delay(2000);
 await client.SendCommandAsync(TxCommand.SpeedCommand(engineId, LegacyEquipment.Diesel, EngineControlType.LEGACY, 0));
 await Task.Delay(2000);
 

@@ -52,6 +52,14 @@ namespace Briveren.Cab3.Tests
         }
 
         [Fact]
+        public void Blend_volume_sends_both_words_behind_one_transmit_byte()
+        {
+            Assert.Equal(new byte[] { 0x27, 0xF8, 0x19, 0x09, 0xF8, 0x19, 0x11 }, TxCommand.BlendVolumeUpCommand(12, LegacyEquipment.Diesel, EngineControlType.LEGACY).ToArray());
+            Assert.Equal(new byte[] { 0x2C, 0xFE, 0x00, 0x09, (byte)'1', (byte)'2', (byte)'3', (byte)'4', 0xFE, 0x00, 0x14, (byte)'1', (byte)'2', (byte)'3', (byte)'4' },
+                TxCommand.BlendVolumeDownCommand(1234, LegacyEquipment.Diesel, EngineControlType.TMCC).ToArray());
+        }
+
+        [Fact]
         public void Unknown_equipment_gives_no_command()
         {
             Assert.Null(TxCommand.GetControlCommand(7, 12, (LegacyEquipment)99, EngineControlType.LEGACY));

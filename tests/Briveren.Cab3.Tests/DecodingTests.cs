@@ -28,6 +28,16 @@ namespace Briveren.Cab3.Tests
             Assert.Equal("UP", PdiByteConverter.ToStringFromBytes(bytes, 1, 4));
             Assert.Equal("", PdiByteConverter.ToStringFromBytes(bytes, 5, 2));
             Assert.Equal("UP", PdiByteConverter.ToStringFromBytes(new byte[] { 0x20, (byte)'U', (byte)'P' }, 1, 10));
+
+            // a string longer than its field is cut at the field's end
+            var record = new PdiBytes(new byte[] { 0xFF, 0xFF, 0xFF, 0x07 });
+            PdiByteConverter.SetStringToBytes(record, "BNSF", 0, 3);
+            Assert.Equal(new byte[] { (byte)'B', (byte)'N', (byte)'S', 0x07 }, record.ToArray());
+            var array = new byte[] { 0xFF, (byte)'x', 0x07 };
+            PdiByteConverter.SetStringToBytes(array, "BNSF", 0, 2);
+            Assert.Equal(new byte[] { (byte)'B', (byte)'N', 0x07 }, array);
+            PdiByteConverter.SetStringToBytes(array, "U", 0, 2);
+            Assert.Equal(new byte[] { (byte)'U', 0x00, 0x07 }, array);
         }
 
         [Fact]
@@ -64,7 +74,9 @@ namespace Briveren.Cab3.Tests
 
             var stream = new MemoryStream(new byte[] { 0x42 });
             Assert.Equal(0x42, await stream.ReadByteAsync());
-            Assert.Equal(0, await stream.ReadByteAsync());
+            await Assert.ThrowsAsync<EndOfStreamException>(() => stream.ReadByteAsync());
+            stream.Dispose();
+            await Assert.ThrowsAsync<ObjectDisposedException>(() => stream.ReadByteAsync());
         }
     }
 }

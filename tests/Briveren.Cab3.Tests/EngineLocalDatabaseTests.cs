@@ -42,6 +42,11 @@ namespace Briveren.Cab3.Tests
             var found = await db.GetBtEngineDbByClassFamilyTypeAsync(0x12, 0x3, "A1B2");
             Assert.Equal(1, await db.DeleteBtEngineDbAsync(found));
             Assert.Empty(await db.GetBtEngineDbsAsync());
+
+            var noRoadNumber = new ApiEngine { EngineClass = 0x12, ProductFamily = 0x3, BLE_HexId = "C3D4", RoadName = "UP" };
+            await db.AddOrUpdateBtEngineCapAsync(noRoadNumber, "aW1n");
+            noRoadNumber.RoadName = "BNSF";
+            Assert.Equal("BNSF", (await db.AddOrUpdateBtEngineCapAsync(noRoadNumber, "aW1n")).RoadName);
         }
 
         [Fact]

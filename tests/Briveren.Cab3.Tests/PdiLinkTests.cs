@@ -69,6 +69,13 @@ namespace Briveren.Cab3.Tests
                 await TaskUtils.WaitUntilWithTimeout(() => received.Count > 0, 3000);
                 Assert.Equal(new byte[] { 0x28, 0x01 }, Assert.Single(received).ToArray());
 
+                // a read that ends inside a hex pair keeps the pairs aligned
+                await Write(stream, "D12");
+                await Task.Delay(100);
+                await Write(stream, "802D6DF");
+                await TaskUtils.WaitUntilWithTimeout(() => received.Count > 1, 3000);
+                Assert.Equal(new byte[] { 0x28, 0x02 }, received[1].ToArray());
+
                 await client.DisconnectFromBaseUnitAsync();
                 Assert.Equal(new[] { true, false }, connection);
             }
@@ -102,7 +109,7 @@ namespace Briveren.Cab3.Tests
                 await Task.Delay(100);
                 Assert.Equal(new byte[] { 0x28, 0xDF }, Assert.Single(received).ToArray());
 
-                // a disposed client passes nothing on, and disconnects with nobody listening
+                // a disposed client passes nothing on, and a later disconnect does nothing
                 client.Dispose();
                 await Write(stream, "D12801D7DF");
                 await Task.Delay(200);
@@ -127,6 +134,10 @@ namespace Briveren.Cab3.Tests
             try
             {
                 Assert.True(await client.PingHostAsync("127.0.0.1"));
+
+                // connects and disconnects with nobody listening
+                Assert.True((await client.ConnectToBaseUnitAsync("127.0.0.1")).Succeeded);
+                await client.DisconnectFromBaseUnitAsync();
             }
             finally
             {

@@ -29,6 +29,8 @@ namespace Briveren.Cab3.Tests
 
             status.IsBellState_On = true;
             Assert.Equal(0x3A, status.Command()[7]);
+
+            Assert.Equal(new byte[] { 0, 0, 0, 0x20, 0x01, 0, 0, 0 }, new BT_81_EngineStatus { Speed = 0x20 }.Command());
         }
 
         [Fact]
@@ -41,6 +43,8 @@ namespace Briveren.Cab3.Tests
             var bell = new BT_84_Sound(new byte[] { 0x41, 0x84, 2, 9, 4 });
             Assert.Equal(new byte[] { 0, 0, 9, 4, 0, 0 },
                 new[] { bell.HornVolume, bell.HornPitch, bell.BellVolume, bell.BellPitch, bell.MicVolume, bell.BackgroundVolume });
+
+            Assert.Contains("Horn Volume: 0", new BT_84_Sound().ToString());
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace Briveren.Cab3.Database
                 if (engine != null)
                 {
                     engine.ImageBase64String = base64String;
-                    engine.RoadNumber = engine.RoadNumber.Trim();
+                    engine.RoadNumber = engine.RoadNumber?.Trim();
                     await _database.UpdateAsync(DatabaseUtils.Update(engine, a));
                 }
                 else

@@ -211,6 +211,7 @@ namespace Briveren.Cab3.Pdi.Client
                 await await Task.WhenAny(connectTask, cancelTask);
                 if(cancelTask.IsCompleted)
                 {
+                    client.Close();
                     OnConnectDisconnect?.Invoke(false);
                     return new GenericResult<bool>() { Succeeded = false, ErrorMessage = $"Timed out connecting in {TMCCNetworkDef.PdiConnectTimeout} sec." };
                 }
@@ -238,6 +239,7 @@ namespace Briveren.Cab3.Pdi.Client
             catch (Exception ex)
             {
                 DebugWriteLine("ConnectToBaseUnitAsync Excption: " + ex.Message);
+                client.Close();
                 OnConnectDisconnect?.Invoke(false);
                 return new GenericResult<bool>() { Succeeded = false, ErrorMessage = "Could not connect. " + ex.Message + "." };
             }
@@ -287,7 +289,7 @@ namespace Briveren.Cab3.Pdi.Client
                         else if (stream.DataAvailable == true)
                         {
                             var data = new byte[2];
-                            int result = stream.Read(data, 0, data.Length);
+                            int result = stream.ReadAtLeast(data, data.Length, false);
                             byte b1 = 0;
                             byte b2 = 0;
                             string logB1B2 = "";
@@ -395,6 +397,9 @@ namespace Briveren.Cab3.Pdi.Client
         public void Dispose()
         {
             CleanUp();
+            receiveDataTimer.Dispose();
+            sendIdlePacketTimer.Dispose();
+            client?.Dispose();
         }
     }
 }

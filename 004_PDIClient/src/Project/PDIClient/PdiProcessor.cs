@@ -216,7 +216,7 @@ namespace Briveren.Cab3.Pdi.Client
 
         private async Task WriteWithTimeout(Stream os, byte[] buf, int timeoutMs)
         {
-            var cts = new CancellationTokenSource(timeoutMs);
+            using var cts = new CancellationTokenSource(timeoutMs);
 
             var task = os.WriteAsync(buf, 0, buf.Length, cts.Token);
             await await Task.WhenAny(task, Task.Delay(-1, cts.Token));

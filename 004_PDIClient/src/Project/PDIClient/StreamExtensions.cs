@@ -12,10 +12,14 @@ namespace Briveren.Cab3.Pdi.Client
 
             try
             {
-                await stream.ReadAsync(buffer, 0, 1);
+                if (await stream.ReadAsync(buffer, 0, 1) == 0)
+                {
+                    throw new EndOfStreamException();
+                }
             }
             catch (Exception)
             {
+                throw;
             }
             return buffer[0];
         }

@@ -8,7 +8,7 @@ public class GenericResult
     {
         Succeeded = errorMessage == null;
         ErrorMessage = errorMessage;
-        ExceptionObject = new Exception(errorMessage);
+        ExceptionObject = errorMessage == null ? null : new Exception(errorMessage);
     }
 
     public GenericResult(Exception exception) : this(exception.Message)

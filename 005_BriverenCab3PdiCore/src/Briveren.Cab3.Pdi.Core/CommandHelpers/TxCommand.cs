@@ -494,6 +494,7 @@ public class TxCommand
         var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
         var pdi_2 = GetControlPlainCommand(273, address, type, engineControlType);
         var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_UP");
+        pdi.Insert(0, address >= 100 ? (byte)0x2C : (byte)0x27);
         return pdi;
     }
 
@@ -503,6 +504,7 @@ public class TxCommand
         var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
         var pdi_2 = GetControlPlainCommand(276, address, type, engineControlType);
         var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_DOWN");
+        pdi.Insert(0, address >= 100 ? (byte)0x2C : (byte)0x27);
         return pdi;
     }
 

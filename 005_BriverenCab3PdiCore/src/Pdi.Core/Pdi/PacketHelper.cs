@@ -25,7 +25,7 @@ public class PacketHelper
                 commPacket += val.ToString("X2") + " ";
                 x++;
             }
-            if (howMany > 0)
+            if (howMany > 0 && cmdList.Count > howMany)
             {
                 commPacket += " [truncated]";
             }

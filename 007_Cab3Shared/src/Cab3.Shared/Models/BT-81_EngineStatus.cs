@@ -25,6 +25,7 @@ namespace Briveren.Cab3.Shared.Models
 
         public BT_81_EngineStatus()
         {
+            ByteArray = new byte[8];
             Direction = 0x01;
             Speed = 0x00;
             Version = 0x00;

@@ -15,6 +15,7 @@ namespace Briveren.Cab3.Shared.Models
         public byte BackgroundPitch { get; set; }
         public BT_84_Sound()
         {
+            ByteArray = new byte[0];
         }
         public BT_84_Sound(byte[] bytes)
         {

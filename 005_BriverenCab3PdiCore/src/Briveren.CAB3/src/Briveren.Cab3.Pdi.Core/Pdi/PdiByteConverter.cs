@@ -157,7 +157,7 @@ namespace Briveren.Cab3.Pdi.Core.Pdi
 
             int z = 0;
 
-            for (int i = index; i < index + str.Length; i++)
+            for (int i = index; i < index + Math.Min(str.Length, length); i++)
             {
                 pdiBytes[i] = (byte)str[z++];
             }
@@ -174,7 +174,7 @@ namespace Briveren.Cab3.Pdi.Core.Pdi
             }
 
             int z = 0;
-            for (int i = index; i < index + str.Length; i++)
+            for (int i = index; i < index + Math.Min(str.Length, length); i++)
             {
                 pdiBytes[i] = (byte)str[z++];
             }
