@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials, which is not served: only FileSystem.AppDataDirectory, which 003's local database uses.
+// Stand-in for Xamarin.Essentials, which is not served: only FileSystem.AppDataDirectory, which Briveren.Cab3.Database's local database uses.
 using System;
 
 namespace Xamarin.Essentials
