@@ -145,18 +145,18 @@ namespace Briveren.Cab3.Database
             {
                 if (pmid > 0)
                 {
-                    var id = await GetImageRecordDbByPmidAsync(pmid, equip);
-                    if (id != null && id.ImageType == ImageTypeEnum.Custom)
+                    var image = await GetImageRecordDbByPmidAsync(pmid, equip);
+                    if (image != null && image.ImageType == ImageTypeEnum.Custom)
                     {
-                        await DeleteImageRecordDbAsync(id);
+                        await DeleteImageRecordDbAsync(image);
                     }
                 }
                 else if (idAddress > 0)
                 {
-                    var id = await GetImageRecordDbByTmccIdAsync(idAddress, equip);
-                    if (id != null && id.ImageType == ImageTypeEnum.Custom)
+                    var image = await GetImageRecordDbByTmccIdAsync(idAddress, equip);
+                    if (image != null && image.ImageType == ImageTypeEnum.Custom)
                     {
-                        await DeleteImageRecordDbAsync(id);
+                        await DeleteImageRecordDbAsync(image);
                     }
                 }
             }
@@ -171,9 +171,9 @@ namespace Briveren.Cab3.Database
                 var c = await _database.Table<ImageRecordDb>().Where(r => r.ImageType == ImageTypeEnum.Custom).ToListAsync();
                 if (c != null && c.Count > 0)
                 {
-                    foreach (var a in c)
+                    foreach (var image in c)
                     {
-                        await DeleteImageRecordDbAsync(a);
+                        await DeleteImageRecordDbAsync(image);
                     }
                 }
             }
@@ -189,9 +189,9 @@ namespace Briveren.Cab3.Database
                 var c = await _database.Table<ImageRecordDb>().ToListAsync();
                 if (c != null && c.Count > 0)
                 {
-                    foreach (var ii in c)
+                    foreach (var image in c)
                     {
-                        await DeleteImageRecordDbAsync(ii);
+                        await DeleteImageRecordDbAsync(image);
                     }
                 }
             }

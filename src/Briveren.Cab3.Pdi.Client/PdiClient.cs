@@ -69,7 +69,7 @@ namespace Briveren.Cab3.Pdi.Client
             sendIdlePacketTimer.Elapsed += SendIdlePacketTimer_Elapsed; 
 
             receiveDataTimer = new System.Timers.Timer(TMCCNetworkDef.PdiReceiveDataTimeout);
-            receiveDataTimer.Elapsed += ReceiveDataTiomer_Elapsed;
+            receiveDataTimer.Elapsed += ReceiveDataTimer_Elapsed;
         }
         
 
@@ -86,7 +86,7 @@ namespace Briveren.Cab3.Pdi.Client
 
         System.Timers.Timer receiveDataTimer = null;
         System.Timers.Timer sendIdlePacketTimer = null;
-        private void ReceiveDataTiomer_Elapsed(object sender, ElapsedEventArgs e)
+        private void ReceiveDataTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             if(IgnoreRxIdlePackets)
             {
@@ -127,12 +127,12 @@ namespace Briveren.Cab3.Pdi.Client
                 return;
             }
 
-            PdiBytes data2 = new PdiBytes();
+            PdiBytes payload = new PdiBytes();
             for (int i = 1; i < data.Count - 2;  i++)
             {
-                data2.Add(data[i]);
+                payload.Add(data[i]);
             }
-            data2.Description = data.Description;
+            payload.Description = data.Description;
 
             if (Shared.Credentials.Configs.DisplayRxandTxCommands == true)
             {
@@ -144,9 +144,9 @@ namespace Briveren.Cab3.Pdi.Client
                 DateTime currentTime = DateTime.Now;
                 string dateStr = currentTime.ToString("mm:ss:fff");
 
-                Console.WriteLine("[RX] -     Rx: " + PacketHelper.CreatePacketString(data2, 0));
+                Console.WriteLine("[RX] -     Rx: " + PacketHelper.CreatePacketString(payload, 0));
             }
-            OnDataReceived?.Invoke(data2);
+            OnDataReceived?.Invoke(payload);
         }
 
         private void PdiProcessor_OnDataTransmitted(PdiBytes data)
@@ -162,12 +162,12 @@ namespace Briveren.Cab3.Pdi.Client
                 return;
             }
 
-            PdiBytes data2 = new PdiBytes();
+            PdiBytes payload = new PdiBytes();
             for (int i = 1; i < data.Count - 2; i++)
             {
-                data2.Add(data[i]);
+                payload.Add(data[i]);
             }
-            data2.Description = data.Description;
+            payload.Description = data.Description;
 
             if (Shared.Credentials.Configs.DisplayRxandTxCommands == true)
             {
@@ -183,10 +183,10 @@ namespace Briveren.Cab3.Pdi.Client
                 lastTime = currentTime;
                 string dateStr = currentTime.ToString("mm:ss:fff");
 
-                Console.WriteLine("[TX][TXRX] - Tx: " + PacketHelper.CreatePacketString(data2, 0) + " - " + data2.Description);
+                Console.WriteLine("[TX][TXRX] - Tx: " + PacketHelper.CreatePacketString(payload, 0) + " - " + payload.Description);
             }
 
-            OnDataTransmitted?.Invoke(data2);
+            OnDataTransmitted?.Invoke(payload);
         }
 
         private void PdiProcessor_OnConnectionError(string error)

@@ -2,7 +2,7 @@ using System;
 
 namespace Briveren.Cab3.Pdi.Client
 {
-    public class PdiPacket1
+    public class PdiPacket
     {
         public int Length { get; set; }
         public byte DestAddr { get; set; }
@@ -11,7 +11,7 @@ namespace Briveren.Cab3.Pdi.Client
         public byte Flags { get; set; }
         public byte[] Data { get; set; }
 
-        public PdiPacket1()
+        public PdiPacket()
         {
         }
 
