@@ -117,7 +117,7 @@ namespace Briveren.Cab3.Pdi.Client
             receiveDataTimer.Start();
 
             byte cmd = data[1];
-            if (cmd == 0x29)
+            if (cmd == Packet.PDI_CMD_29_PING)
             {
                 if (Shared.Credentials.Configs.DisplayRxandTxPdiIdleCommands == true)
                 {
@@ -152,7 +152,7 @@ namespace Briveren.Cab3.Pdi.Client
         private void PdiProcessor_OnDataTransmitted(PdiBytes data)
         {
             byte cmd = data[1];
-            if (cmd == 0x29)
+            if (cmd == Packet.PDI_CMD_29_PING)
             {
                 if (Shared.Credentials.Configs.DisplayRxandTxPdiIdleCommands == true)
                 {
@@ -312,7 +312,7 @@ namespace Briveren.Cab3.Pdi.Client
                                     else
                                     {
                                         // if we fail, then just send 0xdf to it (chaeck sum fail)
-                                        pdiProcessor.PdiRx(0xdf);
+                                        pdiProcessor.PdiRx(Packet.PDI_EOP);
                                     }
                                 }
                                 catch(Exception ex)

@@ -1,5 +1,6 @@
 using System;
 using Briveren.Cab3.Core;
+using Briveren.Cab3.Pdi.Core.Pdi;
 using Briveren.Cab3.Pdi.Models;
 
 namespace Briveren.Cab3.Pdi.Core.CommandHelpers;
@@ -11,7 +12,7 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("PingCmd");
-            pdiBytes.Add(0x29);
+            pdiBytes.Add(Packet.PDI_CMD_29_PING);
             return pdiBytes;
         }
     }
@@ -21,9 +22,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetAllConfigCmd");
-            pdiBytes.Add(0x01);
+            pdiBytes.Add(Packet.PDI_CMD_01_ALLGET);
             pdiBytes.Add(0x00);
-            pdiBytes.Add(0x03);
+            pdiBytes.Add(Packet.ACTION_03_CONFIG);
             return pdiBytes;
         }
     }
@@ -33,7 +34,7 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("ReadBaseRecordCmd");
-            pdiBytes.Add(0x23);
+            pdiBytes.Add(Packet.PDI_CMD_23_BASEDATA_BASE);
             pdiBytes.Add(0x00);
             pdiBytes.Add(0x02);
             return pdiBytes;
@@ -45,7 +46,7 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetBaseType");
-            pdiBytes.Add(0x26);
+            pdiBytes.Add(Packet.PDI_CMD_26_BASEDATA_MEMORY);
             pdiBytes.Add(0x01);
             pdiBytes.Add(0x00);
             pdiBytes.Add(0x00);
@@ -65,9 +66,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("EraseBase3Database");
-            pdiBytes.Add(0xC5);
+            pdiBytes.Add(Packet.PDI_CMD_C5_DATABASE_SET);
             pdiBytes.Add(0x55);
-            pdiBytes.Add(0x10);
+            pdiBytes.Add(Packet.ACTION_DATABASE_ERASE);
             return pdiBytes;
         }
     }
@@ -77,9 +78,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetWiFiFirmware");
-            pdiBytes.Add(0x34);
+            pdiBytes.Add(Packet.PDI_CMD_34_WIFIGET);
             pdiBytes.Add(0x81);
-            pdiBytes.Add(0x01);
+            pdiBytes.Add(Packet.ACTION_01_FIRMWARE);
             return pdiBytes;
         }
     }
@@ -89,9 +90,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetWiFiStatus");
-            pdiBytes.Add(0x34);
+            pdiBytes.Add(Packet.PDI_CMD_34_WIFIGET);
             pdiBytes.Add(0x81);
-            pdiBytes.Add(0x02);
+            pdiBytes.Add(Packet.ACTION_02_STATUS);
             return pdiBytes;
         }
     }
@@ -101,9 +102,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetWiFiConfig");
-            pdiBytes.Add(0x34);
+            pdiBytes.Add(Packet.PDI_CMD_34_WIFIGET);
             pdiBytes.Add(0x81);
-            pdiBytes.Add(0x03);
+            pdiBytes.Add(Packet.ACTION_03_CONFIG);
             return pdiBytes;
         }
     }
@@ -113,9 +114,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("WiFiClearErrors");
-            pdiBytes.Add(0x35);
+            pdiBytes.Add(Packet.PDI_CMD_35_WIFISET);
             pdiBytes.Add(0x81);
-            pdiBytes.Add(0x05);
+            pdiBytes.Add(Packet.ACTION_05_CLEARERRORS);
             return pdiBytes;
         }
     }
@@ -123,9 +124,9 @@ public class TxCommand
     public static PdiBytes WiFiUnlock(string code)
     {
         var pdiBytes = new PdiBytes("WiFiUnlock");
-        pdiBytes.Add(0x35);
+        pdiBytes.Add(Packet.PDI_CMD_35_WIFISET);
         pdiBytes.Add(0x81);
-        pdiBytes.Add(0x13);
+        pdiBytes.Add(Packet.ACTION_WIFI_13_UNLOCK);
         pdiBytes.Add((byte)code[0]);
         pdiBytes.Add((byte)code[1]);
         pdiBytes.Add((byte)code[2]);
@@ -138,9 +139,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetEraseDatabaseToModule");
-            pdiBytes.Add(0xC5);
+            pdiBytes.Add(Packet.PDI_CMD_C5_DATABASE_SET);
             pdiBytes.Add(0x55);
-            pdiBytes.Add(0x10);
+            pdiBytes.Add(Packet.ACTION_DATABASE_ERASE);
             return pdiBytes;
         }
     }
@@ -150,9 +151,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetBackupDatabaseToModule");
-            pdiBytes.Add(0xC5);
+            pdiBytes.Add(Packet.PDI_CMD_C5_DATABASE_SET);
             pdiBytes.Add(0x55);
-            pdiBytes.Add(0x11);
+            pdiBytes.Add(Packet.ACTION_DATABASE_BACKUP);
             return pdiBytes;
         }
     }
@@ -162,9 +163,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetRestoreDatabaseToModule");
-            pdiBytes.Add(0xC5);
+            pdiBytes.Add(Packet.PDI_CMD_C5_DATABASE_SET);
             pdiBytes.Add(0x55);
-            pdiBytes.Add(0x12);
+            pdiBytes.Add(Packet.ACTION_DATABASE_RESTORE);
             return pdiBytes;
         }
     }
@@ -174,9 +175,9 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetModuleHeader");
-            pdiBytes.Add(0xC0);
+            pdiBytes.Add(Packet.PDI_CMD_C0_MODULE_GET);
             pdiBytes.Add(0x00);
-            pdiBytes.Add(0x10);
+            pdiBytes.Add(Packet.ACTION_MODULE_10_HEADER);
             return pdiBytes;
         }
     }
@@ -184,27 +185,27 @@ public class TxCommand
     public static PdiBytes GetModuleRecord(byte index)
     {
         var pdiBytes = new PdiBytes("GetModuleRecord");
-        pdiBytes.Add(0xC0);
+        pdiBytes.Add(Packet.PDI_CMD_C0_MODULE_GET);
         pdiBytes.Add(index);
-        pdiBytes.Add(0x11);
+        pdiBytes.Add(Packet.ACTION_MODULE_11_RECORD);
         return pdiBytes;
     }
 
     public static PdiBytes GetModuleRecordData(int index)
     {
         var pdiBytes = new PdiBytes("GetModuleRecordData");
-        pdiBytes.Add(0xC0);
+        pdiBytes.Add(Packet.PDI_CMD_C0_MODULE_GET);
         pdiBytes.Add((byte)index);
-        pdiBytes.Add(0x12);
+        pdiBytes.Add(Packet.ACTION_MODULE_12_RECORD_DATA);
         return pdiBytes;
     }
     
     public static PdiBytes GetModuleTransferIn(byte index, int idAddress)
     {
         var pdiBytes = new PdiBytes("GetModuleTransferIn");
-        pdiBytes.Add(0xC1);
+        pdiBytes.Add(Packet.PDI_CMD_C1_MODULE_SET);
         pdiBytes.Add(index);
-        pdiBytes.Add(0x13);
+        pdiBytes.Add(Packet.ACTION_MODULE_13_TRANSFER_IN);
         pdiBytes.Add((byte)idAddress);
         return pdiBytes;
     }
@@ -214,8 +215,8 @@ public class TxCommand
         get
         {
             var pdiBytes = new PdiBytes("GetIsRunningBootloaderCode");
-            pdiBytes.Add(0xE0);
-            pdiBytes.Add(0x08);
+            pdiBytes.Add(Packet.PDI_SEND_FIRMWARE_PACKET);
+            pdiBytes.Add(Packet.PDI_SEND_FIRMWARE_CMD_STATE);
             pdiBytes.Add(0x00);
             return pdiBytes;
         }
@@ -224,8 +225,8 @@ public class TxCommand
     public static PdiBytes GetFirmwareFlashStart(byte size0, byte size1, byte size2)
     {
         var pdiBytes = new PdiBytes("GetFirmwareFlashStart");
-        pdiBytes.Add(0xE0);
-        pdiBytes.Add(0xF1);
+        pdiBytes.Add(Packet.PDI_SEND_FIRMWARE_PACKET);
+        pdiBytes.Add(Packet.PDI_CMD_FLASH_START);
         pdiBytes.Add(size0);
         pdiBytes.Add(size1);
         pdiBytes.Add(size2);
@@ -236,8 +237,8 @@ public class TxCommand
     public static PdiBytes GetRestartBase3()
     {
         var pdiBytes = new PdiBytes("GetRestartBase3");
-        pdiBytes.Add(0xE0);
-        pdiBytes.Add(0xAA);
+        pdiBytes.Add(Packet.PDI_SEND_FIRMWARE_PACKET);
+        pdiBytes.Add(Packet.PDI_SEND_FIRMWARE_CMD_RESET);
         pdiBytes.Add((byte)'B');
         pdiBytes.Add((byte)'A');
         pdiBytes.Add((byte)'S');
@@ -281,22 +282,22 @@ public class TxCommand
 
     public static PdiBytes TouchscreenTopLeft_Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(60, address, type, engineControlType, "CMD_NUMERIC_9");
+        GetControlCommand(Packet.CMD_TOUCHSCREEN_TOP_LEFT, address, type, engineControlType, "CMD_NUMERIC_9");
 
     public static PdiBytes TouchscreenTopRight_Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(62, address, type, engineControlType, "CMD_NUMERIC_9");
+        GetControlCommand(Packet.CMD_TOUCHSCREEN_TOP_RIGHT, address, type, engineControlType, "CMD_NUMERIC_9");
 
     public static PdiBytes TouchscreenBottomLeft_Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(61, address, type, engineControlType, "CMD_NUMERIC_9");
+        GetControlCommand(Packet.CMD_TOUCHSCREEN_BOTTOM_LEFT, address, type, engineControlType, "CMD_NUMERIC_9");
 
     public static PdiBytes TouchscreenBottomRight_Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(63, address, type, engineControlType, "CMD_NUMERIC_9");
+        GetControlCommand(Packet.CMD_TOUCHSCREEN_BOTTOM_RIGHT, address, type, engineControlType, "CMD_NUMERIC_9");
 
     public static PdiBytes BellToggleCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(285, address, type, engineControlType, "CMD_BELL_TOGGLE");
+        GetControlCommand(Packet.CMD_BELL_TOGGLE, address, type, engineControlType, "CMD_BELL_TOGGLE");
 
     public static PdiBytes BellOnCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
     {
@@ -305,7 +306,7 @@ public class TxCommand
             return BellToggleCommand(address, type, engineControlType);
         }
 
-        return GetControlCommand(501, address, type, engineControlType, "CMD_BELL_ON");
+        return GetControlCommand(Packet.CMD_BELL_ON, address, type, engineControlType, "CMD_BELL_ON");
     }
 
     public static PdiBytes BellOffCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
@@ -315,7 +316,7 @@ public class TxCommand
             return BellToggleCommand(address, type, engineControlType);
         }
 
-        return GetControlCommand(500, address, type, engineControlType, "CMD_BELL_OFF");
+        return GetControlCommand(Packet.CMD_BELL_OFF, address, type, engineControlType, "CMD_BELL_OFF");
     }
 
     public static PdiBytes BellSingleShotCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
@@ -325,23 +326,23 @@ public class TxCommand
             return BellToggleCommand(address, type, engineControlType);
         }
 
-        return GetControlCommand(499, address, type, engineControlType, "CMD_BELL_SINGLE_SHOT");
+        return GetControlCommand(Packet.CMD_BELL_SINGLE_SHOT, address, type, engineControlType, "CMD_BELL_SINGLE_SHOT");
     }
 
     public static PdiBytes Aux1Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(265, address, type, engineControlType, "CMD_AUX_1");
+        GetControlCommand(Packet.CMD_AUX_1, address, type, engineControlType, "CMD_AUX_1");
 
     public static PdiBytes Aux2Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(269, address, type, engineControlType, "CMD_AUX_2");
+        GetControlCommand(Packet.CMD_AUX_2, address, type, engineControlType, "CMD_AUX_2");
 
     public static PdiBytes Aux3Command(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(315, address, type, engineControlType, "CMD_AUX_3");
+        GetControlCommand(Packet.CMD_AUX_3, address, type, engineControlType, "CMD_AUX_3");
 
     public static PdiBytes FrontCouplerCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(261, address, type, engineControlType, "CMD_FRONT_COUPLER");
+        GetControlCommand(Packet.CMD_FRONT_COUPLER, address, type, engineControlType, "CMD_FRONT_COUPLER");
 
     public static PdiBytes RearCouplerCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(262, address, type, engineControlType, "CMD_REAR_COUPLER");
+        GetControlCommand(Packet.CMD_REAR_COUPLER, address, type, engineControlType, "CMD_REAR_COUPLER");
 
     public static PdiBytes
         ForwardDirectionCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
@@ -351,7 +352,7 @@ public class TxCommand
             return ToggleDirectionCommand(address, type, engineControlType);
         }
 
-        return GetControlCommand(256, address, type, engineControlType, "CMD_FORWARD_DIRECTION");
+        return GetControlCommand(Packet.CMD_FORWARD_DIRECTION, address, type, engineControlType, "CMD_FORWARD_DIRECTION");
     }
 
     public static PdiBytes
@@ -362,58 +363,58 @@ public class TxCommand
             return ToggleDirectionCommand(address, type, engineControlType);
         }
 
-        return GetControlCommand(259, address, type, engineControlType, "CMD_REVERSE_DIRECTION");
+        return GetControlCommand(Packet.CMD_REVERSE_DIRECTION, address, type, engineControlType, "CMD_REVERSE_DIRECTION");
     }
 
     public static PdiBytes
         ToggleDirectionCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(1, address, type, engineControlType, "CMD_TOGGLEDIR");
+        GetControlCommand(Packet.CMD_TOGGLEDIR, address, type, engineControlType, "CMD_TOGGLEDIR");
 
     public static PdiBytes
         CrewTalkCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(274, address, type, engineControlType, "CMD_CREW_TALK");
+        GetControlCommand(Packet.CMD_CREW_TALK, address, type, engineControlType, "CMD_CREW_TALK");
 
     public static PdiBytes
         TowerTalkCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(279, address, type, engineControlType, "CMD_TOWER_TALK");
+        GetControlCommand(Packet.CMD_TOWER_TALK, address, type, engineControlType, "CMD_TOWER_TALK");
 
     public static PdiBytes EmergencyStopCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(277, address, type, engineControlType, "CMD_EMERGENCY_STOP");
+        GetControlCommand(Packet.CMD_EMERGENCY_STOP, address, type, engineControlType, "CMD_EMERGENCY_STOP");
 
     public static PdiBytes RailSoundShutdownCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(277, address, type, engineControlType, "CMD_RAIL_SOUND_SHUTDOWN");
+        GetControlCommand(Packet.CMD_RAIL_SOUND_SHUTDOWN, address, type, engineControlType, "CMD_RAIL_SOUND_SHUTDOWN");
 
     public static PdiBytes MasterPlusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(281, address, type, engineControlType, "CMD_ARROW_UP");
+        GetControlCommand(Packet.CMD_MASTER_PLUS, address, type, engineControlType, "CMD_ARROW_UP");
 
     public static PdiBytes MasterMinusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(280, address, type, engineControlType, "CMD_ARROW_UP");
+        GetControlCommand(Packet.CMD_MASTER_MINUS, address, type, engineControlType, "CMD_ARROW_UP");
 
     public static PdiBytes UpArrowCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(275, address, type, engineControlType, "CMD_ARROW_UP");
+        GetControlCommand(Packet.CMD_ARROW_UP, address, type, engineControlType, "CMD_ARROW_UP");
 
     public static PdiBytes DownArrowCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(278, address, type, engineControlType, "CMD_ARROW_DOWN");
+        GetControlCommand(Packet.CMD_ARROW_DOWN, address, type, engineControlType, "CMD_ARROW_DOWN");
 
     public static PdiBytes MainVolumeUpCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(273, address, type, engineControlType, "CMD_MAIN_VOLUME_UP");
+        GetControlCommand(Packet.CMD_MAIN_VOLUME_UP, address, type, engineControlType, "CMD_MAIN_VOLUME_UP");
 
     public static PdiBytes MainVolumeDownCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand(276, address, type, engineControlType, "CMD_MAIN_VOLUME_DOWN");
+        GetControlCommand(Packet.CMD_MAIN_VOLUME_DOWN, address, type, engineControlType, "CMD_MAIN_VOLUME_DOWN");
 
     public static PdiBytes BrakeCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(7, address, type, engineControlType, "CMD_BRAKE");
+        GetControlCommand(Packet.CMD_BRAKE, address, type, engineControlType, "CMD_BRAKE");
 
     public static PdiBytes BoostLevelCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int level)
     {
         var pdi = new PdiBytes();
-        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
-        GetLegacyCommand(ref pdi, 232 + level, address, type);
+        pdi.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
+        GetLegacyCommand(ref pdi, Packet.CMD_BOOST2 + level, address, type);
         return pdi;
     }
 
@@ -421,8 +422,8 @@ public class TxCommand
         int level)
     {
         var pdi = new PdiBytes();
-        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
-        GetLegacyCommand(ref pdi, 224 + level, address, type);
+        pdi.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
+        GetLegacyCommand(ref pdi, Packet.CMD_BRAKE2 + level, address, type);
         return pdi;
     }
 
@@ -430,35 +431,35 @@ public class TxCommand
         int level)
     {
         var pdi = new PdiBytes();
-        pdi.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
-        GetLegacyCommand(ref pdi, 416 + level, address, type);
+        pdi.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
+        GetLegacyCommand(ref pdi, Packet.CMD_RUN_LVL + level, address, type);
         return pdi;
     }
 
     public static PdiBytes BoostCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(4, address, type, engineControlType, "CMD_BOOST");
+        GetControlCommand(Packet.CMD_BOOST, address, type, engineControlType, "CMD_BOOST");
 
     public static PdiBytes SetEngineCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(43, address, type, engineControlType, "CMD_SET_ENGINE");
+        GetControlCommand(Packet.CMD_SET_ENGINE, address, type, engineControlType, "CMD_SET_ENGINE");
 
     public static PdiBytes RpmPlusCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int rpmLevel) =>
-        GetControlCommand(416 + rpmLevel, address, type, engineControlType, "CMD_RUN_LVL");
+        GetControlCommand(Packet.CMD_RUN_LVL + rpmLevel, address, type, engineControlType, "CMD_RUN_LVL");
 
     public static PdiBytes RpmMinusCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(418, address, type, engineControlType, "CMD_RPM_MINUS");
+        GetControlCommand(Packet.CMD_RPM_MINUS, address, type, engineControlType, "CMD_RPM_MINUS");
 
     public static PdiBytes VolumeUpCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(273, address, type, engineControlType, "CMD_VOLUME_UP");
+        GetControlCommand(Packet.CMD_VOLUME_UP, address, type, engineControlType, "CMD_VOLUME_UP");
 
     public static PdiBytes VolumeDownCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(276, address, type, engineControlType, "CMD_VOLUME_DOWN");
+        GetControlCommand(Packet.CMD_VOLUME_DOWN, address, type, engineControlType, "CMD_VOLUME_DOWN");
 
     public static PdiBytes BlowdownCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
     {
         if (engineControlType == EngineControlType.LEGACY)
         {
-            return GetControlCommand(506, address, type, engineControlType, "CMD_BLOWDOWN");
+            return GetControlCommand(Packet.CMD_BLOWDOWN, address, type, engineControlType, "CMD_BLOWDOWN");
         }
 
         return Numeric_6_Command(address, type, engineControlType);
@@ -468,7 +469,7 @@ public class TxCommand
     {
         if (engineControlType == EngineControlType.LEGACY)
         {
-            return GetControlCommand(424, address, type, engineControlType, "CMD_WATER_INJECT");
+            return GetControlCommand(Packet.CMD_WATER_INJECT, address, type, engineControlType, "CMD_WATER_INJECT");
         }
 
         return Numeric_3_Command(address, type, engineControlType);
@@ -479,43 +480,43 @@ public class TxCommand
         GetControlCommand(command, address, type, engineControlType, "SW Arrows");
 
     public static PdiBytes FireCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(31, address, type, engineControlType, "RTE Fire");
+        GetControlCommand(Packet.CMD_ROUTE_FIRE, address, type, engineControlType, "RTE Fire");
 
     public static PdiBytes RollCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(502, address, type, engineControlType, "CMD_BRAKE_SND");
+        GetControlCommand(Packet.CMD_BRAKE_SND, address, type, engineControlType, "CMD_BRAKE_SND");
 
     public static PdiBytes EngineLaborCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int labor) =>
-        GetControlCommand(448 + labor, address, type, engineControlType, "CMD_EFX_Command");
+        GetControlCommand(Packet.CMD_EFX_Command + labor, address, type, engineControlType, "CMD_EFX_Command");
 
     public static PdiBytes BlendVolumeUpCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType)
     {
-        var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
-        var pdi_2 = GetControlPlainCommand(273, address, type, engineControlType);
+        var pdi_1 = GetControlPlainCommand(Packet.CMD_BLEND_VOLUME_UP, address, type, engineControlType);
+        var pdi_2 = GetControlPlainCommand(Packet.CMD_BLEND_VOLUME_UP2, address, type, engineControlType);
         var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_UP");
-        pdi.Insert(0, address >= 100 ? (byte)0x2C : (byte)0x27);
+        pdi.Insert(0, address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
         return pdi;
     }
 
     public static PdiBytes BlendVolumeDownCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType)
     {
-        var pdi_1 = GetControlPlainCommand(265, address, type, engineControlType);
-        var pdi_2 = GetControlPlainCommand(276, address, type, engineControlType);
+        var pdi_1 = GetControlPlainCommand(Packet.CMD_BLEND_VOLUME_DOWN, address, type, engineControlType);
+        var pdi_2 = GetControlPlainCommand(Packet.CMD_BLEND_VOLUME_DOWN2, address, type, engineControlType);
         var pdi = CombinePdiBytes(pdi_1, pdi_2, "CMD_BLEND_VOLUME_DOWN");
-        pdi.Insert(0, address >= 100 ? (byte)0x2C : (byte)0x27);
+        pdi.Insert(0, address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
         return pdi;
     }
 
     public static PdiBytes[] Request4DigitDataFromEngineDirectCommand(int address, LegacyEquipment type, EngineControlType engineControlType, byte command)
     {
         int checksumByte = 0;
-        var pdi1 = GetControlBasicCommand(0x2C, 248, 1, 80, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
-        var pdi2 = GetControlBasicCommand(0x2C, 251, 0, command, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi1 = GetControlBasicCommand(Packet.PDI_CMD_2C_TX_RF_TMCCDATA, Packet.CMD_F8_LEG_ENGINE, 1, 80, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi2 = GetControlBasicCommand(Packet.PDI_CMD_2C_TX_RF_TMCCDATA, Packet.CMD_FB_PARAM_DATA, 0, command, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
         checksumByte = (255 - (pdi1[2] + pdi1[3] + pdi2[2] + pdi2[3])) & 255;
-        var pdi3 = GetControlBasicCommand(0x2C, 251, 0, (byte)checksumByte, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
-        var pdi4 = GetControlBasicCommand(0x2C, 254, 255, 128, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi3 = GetControlBasicCommand(Packet.PDI_CMD_2C_TX_RF_TMCCDATA, Packet.CMD_FB_PARAM_DATA, 0, (byte)checksumByte, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
+        var pdi4 = GetControlBasicCommand(Packet.PDI_CMD_2C_TX_RF_TMCCDATA, Packet.CMD_FE_TMCC1, 255, 128, address, "PDI_CMD_2C_TX_RF_TMCCDATA");
         return CombinePdiBytesToArray(pdi1, pdi2, pdi3, pdi4);
     }
     
@@ -538,12 +539,12 @@ public class TxCommand
     }
     
     public static PdiBytes ResetCommand(int address, LegacyEquipment type, EngineControlType engineControlType) =>
-        GetControlCommand(272, address, type, engineControlType, "CMD_RESET");
+        GetControlCommand(Packet.CMD_RESET, address, type, engineControlType, "CMD_RESET");
 
     public static PdiBytes SpeedCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int speed)
     {
-        int max = 199;
+        int max = Packet.CMD_SPEED_MAX;
         int newSpeed = speed;
         if (newSpeed > max)
         {
@@ -568,33 +569,33 @@ public class TxCommand
             speed = -max;
         }
 
-        return GetControlRelativeSpeedCommand(69 + speed, address, type, engineControlType,
+        return GetControlRelativeSpeedCommand(Packet.CMD_RELSPDMASK + speed, address, type, engineControlType,
             "CMD_RELSPDMASK" + $" Speed: {speed}");
     }
 
     public static PdiBytes StopImmediateCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand1(251, address, type, engineControlType, "CMD_STOP_IMMEDIATE");
+        GetControlCommand1(Packet.CMD_STOP_IMMEDIATE, address, type, engineControlType, "CMD_STOP_IMMEDIATE");
 
     public static PdiBytes TrainBrakeLevelCommand(int address, LegacyEquipment type,
         EngineControlType engineControlType, int level) =>
-        GetControlSpeedCommand(240 + level, address, type, engineControlType, "CMD_TRAIN_BRAKE_LEVEL" + $" Level: {level}");
+        GetControlSpeedCommand(Packet.CMD_TRAIN_BRAKE_LEVEL + level, address, type, engineControlType, "CMD_TRAIN_BRAKE_LEVEL" + $" Level: {level}");
 
     public static PdiBytes StartupSequence1Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand1(507, address, type, engineControlType, "CMD_STARTUP1");
+        GetControlCommand1(Packet.CMD_STARTUP1, address, type, engineControlType, "CMD_STARTUP1");
 
     public static PdiBytes StartupSequence2Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand1(508, address, type, engineControlType, "CMD_STARTUP2");
+        GetControlCommand1(Packet.CMD_STARTUP2, address, type, engineControlType, "CMD_STARTUP2");
 
     public static PdiBytes ShutdownSequence1Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand1(509, address, type, engineControlType, "CMD_SHUTDOWN1");
+        GetControlCommand1(Packet.CMD_SHUTDOWN1, address, type, engineControlType, "CMD_SHUTDOWN1");
 
     public static PdiBytes ShutdownSequence2Command(int address, LegacyEquipment type,
         EngineControlType engineControlType) =>
-        GetControlCommand1(510, address, type, engineControlType, "CMD_SHUTDOWN2");
+        GetControlCommand1(Packet.CMD_SHUTDOWN2, address, type, engineControlType, "CMD_SHUTDOWN2");
 
     public static PdiBytes HornCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int value)
@@ -602,14 +603,14 @@ public class TxCommand
         int cmd = 0x000;
         if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
         {
-            cmd = 28;
+            cmd = Packet.CMD_HORN1;
         }
         else if (engineControlType == EngineControlType.LEGACY)
         {
-            cmd = 480 + value;
-            if (cmd > 495)
+            cmd = Packet.CMD_HORN_MIN + value;
+            if (cmd > Packet.CMD_HORN_MAX)
             {
-                cmd = 495;
+                cmd = Packet.CMD_HORN_MAX;
             }
         }
 
@@ -623,15 +624,15 @@ public class TxCommand
         string desc = "";
         if (engineControlType == EngineControlType.TMCC_LEGACY || engineControlType == EngineControlType.TMCC)
         {
-            cmd = 29;
+            cmd = Packet.CMD_BELL;
             desc = "CMD_BELL";
         }
         else if (engineControlType == EngineControlType.LEGACY)
         {
-            cmd = 434 + value - 1;
-            if (cmd > 437)
+            cmd = Packet.CMD_BELL_MIN_LEG + value - 1;
+            if (cmd > Packet.CMD_BELL_MAX_LEG)
             {
-                cmd = 437;
+                cmd = Packet.CMD_BELL_MAX_LEG;
             }
             Console.WriteLine($"[AppStop] Value: {value} BellValue: {cmd:X4}");
             desc = "CMD_BELL_MIN_LEG";
@@ -642,8 +643,8 @@ public class TxCommand
     public static PdiBytes SystemHaltCommand()
     {
         var pdi = new PdiBytes{Description = "System Halt"};
-        pdi.Add(0x27);
-        pdi.Add(0xFE);
+        pdi.Add(Packet.PDI_CMD_27_TX_TMCCDATA);
+        pdi.Add(Packet.CMD_FE_TMCC1);
         pdi.Add(0xFF);
         pdi.Add(0xFF);
         return pdi;
@@ -651,7 +652,7 @@ public class TxCommand
 
     public static PdiBytes LaborCommand(int address, LegacyEquipment type, EngineControlType engineControlType,
         int labor) =>
-        GetControlCommand(192 | labor, address, type, engineControlType, $"Set Labor to {labor}");
+        GetControlCommand(Packet.CMD_LABOR | labor, address, type, engineControlType, $"Set Labor to {labor}");
 
     public static PdiBytes MomentumLowCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
     {
@@ -660,7 +661,7 @@ public class TxCommand
             return GetMomentumCommand(0, address, type, engineControlType, "Set Momentum 0");
         }
 
-        return GetMomentumTmccCommand(40, address, type, engineControlType, "Set Momentum Low");
+        return GetMomentumTmccCommand(Packet.CMD_MOMENTUM_LOW, address, type, engineControlType, "Set Momentum Low");
     }
 
     public static PdiBytes MomentumMediumCommand(int fine, int address, LegacyEquipment type,
@@ -671,7 +672,7 @@ public class TxCommand
             return GetMomentumCommand(fine, address, type, engineControlType, $"Set Momentum {fine}");
         }
 
-        return GetMomentumTmccCommand(41, address, type, engineControlType, "Set Momentum Medium");
+        return GetMomentumTmccCommand(Packet.CMD_MOMENTUM_MED, address, type, engineControlType, "Set Momentum Medium");
     }
 
     public static PdiBytes MomentumHighCommand(int address, LegacyEquipment type, EngineControlType engineControlType)
@@ -681,7 +682,7 @@ public class TxCommand
             return GetMomentumCommand(127, address, type, engineControlType, "Set Momentum 127");
         }
 
-        return GetMomentumTmccCommand(42, address, type, engineControlType, "Set Momentum High");
+        return GetMomentumTmccCommand(Packet.CMD_MOMENTUM_HIGH, address, type, engineControlType, "Set Momentum High");
     }
 
     public static PdiBytes GetControlCommand(int command, int address, LegacyEquipment type,
@@ -693,8 +694,8 @@ public class TxCommand
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
             var s = address.ToString("D4");
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
-            cmd1.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
+            cmd1.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand(ref cmd, command, address, type);
@@ -714,18 +715,18 @@ public class TxCommand
         }
         else if (type == LegacyEquipment.Conventional)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, command, address, type);
             cmd[2] = (byte)(cmd[2] | 128);
         }
         else if (type == LegacyEquipment.Switch)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetSwCommand(ref cmd, command, address);
         }
         else if (type == LegacyEquipment.Rte)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetRteCommand(ref cmd, address);
         }
 
@@ -746,7 +747,7 @@ public class TxCommand
             address = 0;
         }
 
-        var cmdType = (byte)(type == LegacyEquipment.Diesel ? 0xF8 : 0xF9);
+        var cmdType = type == LegacyEquipment.Diesel ? Packet.CMD_F8_LEG_ENGINE : Packet.CMD_F9_LEG_TRAIN;
         cmd.Add(cmdType);
 
         var engineAddress = (byte)address;
@@ -780,8 +781,8 @@ public class TxCommand
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
             var s = address.ToString("D4");
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
-            cmd1.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
+            cmd1.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand1(ref cmd, command, address, type);
@@ -799,18 +800,18 @@ public class TxCommand
         }
         else if (type == LegacyEquipment.Conventional)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, command, address, type);
             cmd[2] = (byte)(cmd[2] | 128);
         }
         else if (type == LegacyEquipment.Switch)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetSwCommand(ref cmd, command, address);
         }
         else if (type == LegacyEquipment.Rte)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetRteCommand(ref cmd, address);
         }
 
@@ -831,7 +832,7 @@ public class TxCommand
             address = 0;
         }
 
-        var cmdType = (byte)(type == LegacyEquipment.Diesel ? 0xF8 : 0xF9);
+        var cmdType = type == LegacyEquipment.Diesel ? Packet.CMD_F8_LEG_ENGINE : Packet.CMD_F9_LEG_TRAIN;
         cmd.Add(cmdType);
 
         var engineAddress = (byte)address;
@@ -864,7 +865,7 @@ public class TxCommand
             address = 0;
         }
 
-        cmd.Add(0xFE);
+        cmd.Add(Packet.CMD_FE_TMCC1);
 
         var engineAddress = (byte)address;
         engineAddress = (byte)((engineAddress >> 1) & 0x3F);
@@ -895,7 +896,7 @@ public class TxCommand
                 address = 0;
             }
 
-            cmd.Add(0xFE);
+            cmd.Add(Packet.CMD_FE_TMCC1);
             int cmdType;
             if (type == LegacyEquipment.Diesel)
             {
@@ -931,7 +932,7 @@ public class TxCommand
                 address = 0;
             }
 
-            cmd.Add(0xFE);
+            cmd.Add(Packet.CMD_FE_TMCC1);
             var engineAddress = (byte)address;
             engineAddress = (byte)((engineAddress >> 1) & 0x3F);
 
@@ -953,7 +954,7 @@ public class TxCommand
 
     private static void GetSwCommand(ref PdiBytes cmd, int command, int address)
     {
-        cmd.Add(0xFE);
+        cmd.Add(Packet.CMD_FE_TMCC1);
         var deviceAddress = (byte)address;
         deviceAddress = (byte)(0x40 | ((deviceAddress >> 1) & 0x3F));
         var deviceCommand = (byte)(command | (address << 7) & 0x80);
@@ -965,16 +966,16 @@ public class TxCommand
     {
         if (address < 10)
         {
-            cmd.Add(0xFE);
+            cmd.Add(Packet.CMD_FE_TMCC1);
             var deviceAddress = (byte)address;
             deviceAddress = (byte)(0xD0 | ((deviceAddress >> 1) & 0x0F));
-            var deviceCommand = (byte)(0x1F | (address << 7) & 0x80);
+            var deviceCommand = (byte)(Packet.CMD_ROUTE_FIRE | (address << 7) & 0x80);
             cmd.Add(deviceAddress);
             cmd.Add(deviceCommand);
         }
         else
         {
-            cmd.Add(0xFA);
+            cmd.Add(Packet.CMD_EXTENDED);
             var deviceAddress = (byte)address;
             deviceAddress = (byte)((deviceAddress << 1) & 0xFE);
             var deviceCommand = (byte)(0xFD);
@@ -1038,7 +1039,7 @@ public class TxCommand
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
             var s = address.ToString("D4");
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand(ref cmd, command, address, type);
@@ -1046,19 +1047,19 @@ public class TxCommand
             else if (engineControlType == EngineControlType.TMCC_LEGACY ||
                      engineControlType == EngineControlType.TMCC)
             {
-                command = (byte)(command | 96);
+                command = (byte)(command | Packet.CMD_ABSSPDMASK);
                 GetTMCCCommand(ref cmd, command, address, type);
             }
             else if ((int)engineControlType == 255)
             {
-                command = (byte)(command | 96);
+                command = (byte)(command | Packet.CMD_ABSSPDMASK);
                 GetTMCCCommand(ref cmd, command, address, type);
             }
         }
         else if (type == LegacyEquipment.Conventional)
         {
             var s = address.ToString("D4");
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, command, address, type);
             cmd[2] = (byte)(cmd[2] | 128);
         }
@@ -1074,7 +1075,7 @@ public class TxCommand
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
             var s = address.ToString("D4");
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand(ref cmd, command, address, type);
@@ -1086,13 +1087,13 @@ public class TxCommand
             }
             else if ((int)engineControlType == 255)
             {
-                command = (byte)(command | 0x45);
+                command = (byte)(command | Packet.CMD_RELSPDMASK);
                 GetTMCCCommand(ref cmd, command, address, type);
             }
         }
         else if (type == LegacyEquipment.Conventional)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, command, address, type);
             cmd[2] = (byte)(cmd[2] | 128);
         }
@@ -1111,11 +1112,11 @@ public class TxCommand
         var momentum = MomentumHelper.GetMomentumFromFineAdjust(fine);
         var cmd = new PdiBytes();
         cmd.Description = desc;
-        momentum = 0xC8 | momentum;
+        momentum = Packet.CMD_MOMENTUM | momentum;
 
         if (engineControlType == EngineControlType.LEGACY)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetLegacyCommand(ref cmd, momentum, address, type);
         }
 
@@ -1133,7 +1134,7 @@ public class TxCommand
         if (engineControlType == EngineControlType.TMCC_LEGACY ||
             engineControlType == EngineControlType.TMCC)
         {
-            cmd.Add(address >= 100 ? (byte)0x2C : (byte)0x27);
+            cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, momentum, address, type);
         }
 

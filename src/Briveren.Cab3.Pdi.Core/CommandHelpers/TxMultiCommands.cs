@@ -1,3 +1,4 @@
+using Briveren.Cab3.Pdi.Core.Pdi;
 using Briveren.Cab3.Pdi.Models;
 
 namespace Briveren.Cab3.Pdi.Core.CommandHelpers;
@@ -26,9 +27,9 @@ public class TxMultiCommands
         command[0] = (byte)type;
         command[1] = (byte)((addr << 1) | 1);
         command[2] = (byte)((index & 0x3f) | 0x40);
-        command[3] = 0xfb;
+        command[3] = Packet.CMD_FB_PARAM_DATA;
         command[4] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[4] &= 0xfe;
         }
@@ -38,9 +39,9 @@ public class TxMultiCommands
         }
 
         command[5] = (byte)data;
-        command[6] = 0xfb;
+        command[6] = Packet.CMD_FB_PARAM_DATA;
         command[7] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[7] &= 0xfe;
         }
@@ -68,9 +69,9 @@ public class TxMultiCommands
         command[4] = addrASCII[1];
         command[5] = addrASCII[2];
         command[6] = addrASCII[3];
-        command[7] = 0xfb;
+        command[7] = Packet.CMD_FB_PARAM_DATA;
         command[8] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[8] &= 0xfe;
         }
@@ -84,9 +85,9 @@ public class TxMultiCommands
         command[11] = addrASCII[1];
         command[12] = addrASCII[2];
         command[13] = addrASCII[3];
-        command[14] = 0xfb;
+        command[14] = Packet.CMD_FB_PARAM_DATA;
         command[15] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[15] &= 0xfe;
         }
@@ -113,10 +114,10 @@ public class TxMultiCommands
         command[0] = (byte)type;
         command[1] = (byte)((addr << 1) | 1);
         command[2] = (byte)((value & 0x3f) | 0x40);
-        command[3] = 0xfb;
+        command[3] = Packet.CMD_FB_PARAM_DATA;
         command[4] = (byte)(addr << 1);
 
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[4] &= 0xfe;
         }
@@ -126,9 +127,9 @@ public class TxMultiCommands
         }
 
         command[5] = 2;
-        command[6] = 0xfb;
+        command[6] = Packet.CMD_FB_PARAM_DATA;
         command[7] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[7] &= 0xfe;
         }
@@ -138,9 +139,9 @@ public class TxMultiCommands
         }
 
         command[8] = (byte)(target & 0xff);
-        command[9] = 0xfb;
+        command[9] = Packet.CMD_FB_PARAM_DATA;
         command[10] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[10] &= 0xfe;
         }
@@ -150,9 +151,9 @@ public class TxMultiCommands
         }
 
         command[11] = (byte)((target >> 8) & 0xff);
-        command[12] = 0xfb;
+        command[12] = Packet.CMD_FB_PARAM_DATA;
         command[13] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[13] &= 0xfe;
         }
@@ -162,9 +163,9 @@ public class TxMultiCommands
         }
 
         command[14] = (byte)(data & 0xff);
-        command[15] = 0xfb;
+        command[15] = Packet.CMD_FB_PARAM_DATA;
         command[16] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[16] &= 0xfe;
         }
@@ -174,9 +175,9 @@ public class TxMultiCommands
         }
 
         command[17] = (byte)((data >> 8) & 0xff);
-        command[18] = 0xfb;
+        command[18] = Packet.CMD_FB_PARAM_DATA;
         command[19] = (byte)(addr << 1);
-        if (type == 0xF8)
+        if (type == Packet.CMD_F8_LEG_ENGINE)
         {
             command[19] &= 0xfe;
         }
