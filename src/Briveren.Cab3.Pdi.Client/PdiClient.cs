@@ -119,11 +119,6 @@ namespace Briveren.Cab3.Pdi.Client
             byte cmd = data[1];
             if (cmd == Packet.PDI_CMD_29_PING)
             {
-                if (Shared.Credentials.Configs.DisplayRxandTxPdiIdleCommands == true)
-                {
-                    DateTime currentTime = DateTime.Now;
-                    string dateStr = currentTime.ToString("mm:ss:fff");
-                }
                 return;
             }
 
@@ -134,16 +129,8 @@ namespace Briveren.Cab3.Pdi.Client
             }
             payload.Description = data.Description;
 
-            if (Shared.Credentials.Configs.DisplayRxandTxCommands == true)
-            {
-                DateTime currentTime = DateTime.Now;
-                string dateStr = currentTime.ToString("mm:ss:fff");
-            }
             if (Shared.Credentials.Configs.DisplayRxandTxCommandsInDeviceLog == true)
             {
-                DateTime currentTime = DateTime.Now;
-                string dateStr = currentTime.ToString("mm:ss:fff");
-
                 Console.WriteLine("[RX] -     Rx: " + PacketHelper.CreatePacketString(payload, 0));
             }
             OnDataReceived?.Invoke(payload);
@@ -154,11 +141,6 @@ namespace Briveren.Cab3.Pdi.Client
             byte cmd = data[1];
             if (cmd == Packet.PDI_CMD_29_PING)
             {
-                if (Shared.Credentials.Configs.DisplayRxandTxPdiIdleCommands == true)
-                {
-                    DateTime currentTime = DateTime.Now;
-                    string dateStr = currentTime.ToString("mm:ss:fff");
-                }
                 return;
             }
 
@@ -171,17 +153,11 @@ namespace Briveren.Cab3.Pdi.Client
 
             if (Shared.Credentials.Configs.DisplayRxandTxCommands == true)
             {
-                DateTime currentTime = DateTime.Now;
-                var diff = currentTime - lastTime;
-                lastTime = currentTime;
-                string dateStr = currentTime.ToString("mm:ss:fff");
+                lastTime = DateTime.Now;
             }
             if (Shared.Credentials.Configs.DisplayRxandTxCommandsInDeviceLog == true)
             {
-                DateTime currentTime = DateTime.Now;
-                var diff = currentTime - lastTime;
-                lastTime = currentTime;
-                string dateStr = currentTime.ToString("mm:ss:fff");
+                lastTime = DateTime.Now;
 
                 Console.WriteLine("[TX][TXRX] - Tx: " + PacketHelper.CreatePacketString(payload, 0) + " - " + payload.Description);
             }

@@ -168,7 +168,7 @@ namespace Briveren.Cab3.Pdi.Client
                     rx_pstate = Rx_State.PSTATE_SEARCH_SOP;
                     break;
                 case Rx_State.PSTATE_BYTESTUFF_SAVE:
-                    rx_chksum = (byte)((rx_chksum + c) % 256);
+                    rx_chksum = (rx_chksum + c) % 256;
                     if (rx_index < PDI_RX_PKTSIZE)
                     {
                         rx_data.Add(c);
@@ -193,7 +193,7 @@ namespace Briveren.Cab3.Pdi.Client
                     }
                     else
                     {
-                        rx_chksum = (byte)((rx_chksum + c) % 256);
+                        rx_chksum = (rx_chksum + c) % 256;
                         if (c == Packet.PDI_STF)
                         {
                             rx_pstate = Rx_State.PSTATE_BYTESTUFF_SAVE;

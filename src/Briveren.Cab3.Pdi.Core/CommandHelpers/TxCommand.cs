@@ -522,8 +522,7 @@ public class TxCommand
     
     private static PdiBytes CombinePdiBytes(PdiBytes pdi1, PdiBytes pdi2, string desc)
     {
-        var pdi = new PdiBytes();
-        pdi = pdi1;
+        var pdi = pdi1;
         pdi.Description = desc;
         foreach (var b in pdi2)
         {
@@ -689,19 +688,14 @@ public class TxCommand
         EngineControlType engineControlType, string desc = "No Desc")
     {
         var cmd = new PdiBytes();
-        var cmd1 = new PdiBytes();
         cmd.Description = desc;
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
-            var s = address.ToString("D4");
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
-            cmd1.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand(ref cmd, command, address, type);
-                GetLegacyCommand(ref cmd1, command, address, type);
                 cmd[2] = (byte)(cmd[2] | 1);
-                cmd1[2] = (byte)(cmd1[2] | (command >> 8) & 1);
             }
             else if (engineControlType == EngineControlType.TMCC_LEGACY ||
                      engineControlType == EngineControlType.TMCC)
@@ -776,17 +770,13 @@ public class TxCommand
         string desc = "No Desc")
     {
         var cmd = new PdiBytes();
-        var cmd1 = new PdiBytes();
         cmd.Description = desc;
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
-            var s = address.ToString("D4");
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
-            cmd1.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand1(ref cmd, command, address, type);
-                GetLegacyCommand1(ref cmd1, command, address, type);
             }
             else if (engineControlType == EngineControlType.TMCC_LEGACY ||
                      engineControlType == EngineControlType.TMCC)
@@ -978,7 +968,7 @@ public class TxCommand
             cmd.Add(Packet.CMD_EXTENDED);
             var deviceAddress = (byte)address;
             deviceAddress = (byte)((deviceAddress << 1) & 0xFE);
-            var deviceCommand = (byte)(0xFD);
+            var deviceCommand = (byte)0xFD;
             cmd.Add(deviceAddress);
             cmd.Add(deviceCommand);
         }
@@ -991,7 +981,6 @@ public class TxCommand
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2 ||
             type == LegacyEquipment.Conventional)
         {
-            var s = address.ToString("D4");
             if (engineControlType == EngineControlType.LEGACY)
             {
                 GetLegacyCommand(ref cmd, command, address, type);
@@ -1038,7 +1027,6 @@ public class TxCommand
         cmd.Description = desc;
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
-            var s = address.ToString("D4");
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
@@ -1058,7 +1046,6 @@ public class TxCommand
         }
         else if (type == LegacyEquipment.Conventional)
         {
-            var s = address.ToString("D4");
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             GetTMCCCommand(ref cmd, command, address, type);
             cmd[2] = (byte)(cmd[2] | 128);
@@ -1074,7 +1061,6 @@ public class TxCommand
         cmd.Description = desc;
         if (type == LegacyEquipment.Diesel || type == LegacyEquipment.Bpc2)
         {
-            var s = address.ToString("D4");
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
             if (engineControlType == EngineControlType.LEGACY)
             {
@@ -1108,7 +1094,6 @@ public class TxCommand
     private static PdiBytes GetMomentumCommand(int fine, int address, LegacyEquipment type,
         EngineControlType engineControlType, string desc)
     {
-        var s = address.ToString("D4");
         var momentum = MomentumHelper.GetMomentumFromFineAdjust(fine);
         var cmd = new PdiBytes();
         cmd.Description = desc;
@@ -1126,16 +1111,14 @@ public class TxCommand
     private static PdiBytes GetMomentumTmccCommand(int cmdMomentum, int address, LegacyEquipment type,
         EngineControlType engineControlType, string desc)
     {
-        var s = address.ToString("D4");
         var cmd = new PdiBytes();
         cmd.Description = desc;
-        var momentum = cmdMomentum;
 
         if (engineControlType == EngineControlType.TMCC_LEGACY ||
             engineControlType == EngineControlType.TMCC)
         {
             cmd.Add(address >= 100 ? Packet.PDI_CMD_2C_TX_RF_TMCCDATA : Packet.PDI_CMD_27_TX_TMCCDATA);
-            GetTMCCCommand(ref cmd, momentum, address, type);
+            GetTMCCCommand(ref cmd, cmdMomentum, address, type);
         }
 
         return cmd;

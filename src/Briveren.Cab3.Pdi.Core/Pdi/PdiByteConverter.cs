@@ -38,7 +38,7 @@ namespace Briveren.Cab3.Pdi.Core.Pdi
         //
         public static UInt32 BytesWordToInt16(byte b0, byte b1)
         {
-            return (UInt32)((((UInt32)b1) << 8) + (UInt32)b0);
+            return ((UInt32)b1 << 8) + b0;
         }
 
         public static ushort uint8ToInt(byte b0)
@@ -58,20 +58,18 @@ namespace Briveren.Cab3.Pdi.Core.Pdi
 
         public static uint uint32ToUInt(byte b0, byte b1, byte b2, byte b3)
         {
-            return (UInt32)(((UInt32)b3 << 24) + ((UInt32)b2 << 16) + ((UInt32)b1 << 8) + (UInt32)b0);
+            return ((UInt32)b3 << 24) + ((UInt32)b2 << 16) + ((UInt32)b1 << 8) + b0;
         }
 
         public static float ToFloat(byte b0, byte b1, byte b2, byte b3)
         {
-            float f = BitConverter.ToSingle(new byte[] {b0,b1,b2,b3},0);
-            return f;
+            return BitConverter.ToSingle(new byte[] {b0,b1,b2,b3},0);
         }
 
         public static string ToStringFromBytes(byte[] b, int index, int count)
         {
             int max = Math.Min(b.Length - index, count);
-            string str = Encoding.ASCII.GetString(b, index, max);
-            return str;
+            return Encoding.ASCII.GetString(b, index, max);
         }
 
 
@@ -98,8 +96,7 @@ namespace Briveren.Cab3.Pdi.Core.Pdi
 
         internal static DateTime ToDateTime(byte[] data, int index)
         {
-            DateTime d = new DateTime(2000 + data[index + 5], (int)data[index + 4], (int)data[index + 3], (int)data[index + 2], (int)data[index + 1], (int)data[index + 0]);
-            return d;
+            return new DateTime(2000 + data[index + 5], data[index + 4], data[index + 3], data[index + 2], data[index + 1], data[index + 0]);
         }
 
 
